@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AddToChristmasHam : AddToPastaBase {
+
+    protected override void AddTopping(Topping topping)
+    {
+        ChristmasHamStorage.AddTopping(topping);
+    }
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Cake : MonoBehaviour
+{
+    public Image _middleFrosting;
+    public Image _topFrosting;
+    public GameObject _prefab;
+    public Storage storage;
+    public Transform _container;
+
+    public Storage candleStorage;
+    public GameObject _candlePrefab;
+    public Transform _candleContainer;
+
+    void Start()
+    {
+        LoadCake();
+    }
+
+    /// <summary>
+    /// Restores a saved cake from CakeStorage; nothing happens until SaveCake has run.
+    /// </summary>
+    public void LoadCake()
+    {
+        if (!CakeStorage.isInitialized)
+        {
+            return;
+        }
+
+        // Setup cake
+        _middleFrosting.sprite = CakeStorage._middleFrosting;
+        _topFrosting.sprite = CakeStorage._topFrosting;
+
+        // Set candles
+        candleStorage.storage = CakeStorage._candleStorage;
+
+        // Set toppings
+        storage.storage = CakeStorage._storage;
+
+        if (storage.storage != null)
+        {
+            foreach (ItemStorage item in storage.storage.items)
+            {
+                var itemPrefab = Instantiate(_prefab);
+                itemPrefab.transform.SetParent(_container, false);
+                itemPrefab.transform.localPosition = item.Position;
+                // Z scale is 0 through the two-argument Vector3 constructor.
+                itemPrefab.transform.localScale = new Vector3(item.Scale, item.Scale);
+
+                Image image = itemPrefab.GetComponent<Image>();
+                image.sprite = item.Image;
+                image.SetNativeSize();
+            }
+        }
+
+        if (candleStorage.storage != null)
+        {
+            foreach (ItemStorage item in candleStorage.storage.items)
+            {
+                var itemPrefab = Instantiate(_candlePrefab);
+                // Candles go into _container, the same parent as toppings, not _candleContainer.
+                itemPrefab.transform.SetParent(_container, false);
+                itemPrefab.transform.localPosition = item.Position;
+                itemPrefab.transform.localScale = new Vector3(item.Scale, item.Scale);
+
+                Image image = itemPrefab.GetComponent<Image>();
+                image.sprite = item.Image;
+                image.SetNativeSize();
+            }
+        }
+    }
+
+    public void SaveCake()
+    {
+        // Both containers refresh their items before the references are stored.
+        storage.GetItems();
+        candleStorage.GetItems();
+
+        CakeStorage.SaveCake(_middleFrosting.sprite, _topFrosting.sprite, storage.storage, candleStorage.storage);
+    }
+
+    public void Reset()
+    {
+        CakeStorage.Reset();
+    }
+}

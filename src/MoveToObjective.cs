@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Each frame closes a fixed fraction of the remaining gap. At 60 fps with _speed 2 that is about
+/// 3.3%, so motion slows near the target.
+/// </summary>
+public class MoveToObjective : BaseObjective
+{
+	public float _speed = 2;
+	public float _accuracy = 0.025f;
+
+	public void Move (Transform targetPosition)
+	{
+		StartCoroutine (MoveTo (targetPosition));
+	}
+
+	IEnumerator MoveTo (Transform targetPosition)
+	{
+		var target = targetPosition.position;
+		// Distance uses x and y only, so a difference in z never keeps the loop running.
+		float distance = Mathf.Sqrt (Mathf.Pow (target.x - transform.position.x, 2) + Mathf.Pow (target.y - transform.position.y, 2));
+
+		while (distance > _accuracy) {
+			transform.position = Vector3.Lerp (transform.position, targetPosition.position, Time.deltaTime * _speed);
+			distance = Mathf.Sqrt (Mathf.Pow (target.x - transform.position.x, 2) + Mathf.Pow (target.y - transform.position.y, 2));
+
+			yield return new WaitForEndOfFrame ();
+		}
+
+		Complete ();
+	}
+}

@@ -1,0 +1,12 @@
+namespace WelbeVel.Notifications.Api
+{
+	/// <summary>
+	/// Looks up IRemoteNotification implementations.
+	/// </summary>
+	public class RemoteNotificationFactory : NotificationFactoryBase<IRemoteNotification>
+	{
+		public RemoteNotificationFactory ()
+		{
+		}
+	}
+}
