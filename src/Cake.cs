@@ -59,8 +59,7 @@ public class Cake : MonoBehaviour
             foreach (ItemStorage item in candleStorage.storage.items)
             {
                 var itemPrefab = Instantiate(_candlePrefab);
-                // Candles go into _container, the same parent as toppings, not _candleContainer.
-                itemPrefab.transform.SetParent(_container, false);
+                itemPrefab.transform.SetParent(_candleContainer, false);
                 itemPrefab.transform.localPosition = item.Position;
                 itemPrefab.transform.localScale = new Vector3(item.Scale, item.Scale);
 

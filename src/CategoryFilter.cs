@@ -12,9 +12,9 @@ public class CategoryFilter : MonoBehaviour
     [SerializeField]
     private Text label;
     [SerializeField]
-    private Toggle _yesToggle;
+    private UnityEngine.UI.Toggle _yesToggle;
     [SerializeField]
-    private Toggle _noToggle;
+    private UnityEngine.UI.Toggle _noToggle;
 
     public event Action<CategoryStat, bool> OnChanged;
 

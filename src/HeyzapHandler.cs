@@ -288,6 +288,9 @@ public class HeyzapHandler : MonoBehaviour {
         if(adState.Equals("hide") && OnInterstitialAdHide != null) {
             OnInterstitialAdHide(adTag);
         }
+        if(adState.Equals("failed") && OnInterstitialAdShowFailed != null) {
+            OnInterstitialAdShowFailed(adTag);
+        }
         if(adState.Equals("fetch_failed") && OnInterstitialAdFetchFailed != null) {
             OnInterstitialAdFetchFailed(adTag);
         }
@@ -315,6 +318,10 @@ public class HeyzapHandler : MonoBehaviour {
 
         if(adState.Equals("hide") && OnRewardedVideoAdHide != null) {
             OnRewardedVideoAdHide(adTag);
+        }
+
+        if(adState.Equals("failed") && OnRewardedVideoAdShowFailed != null) {
+            OnRewardedVideoAdShowFailed(adTag);
         }
 
         if(adState.Equals("fetch_failed") && OnRewardedVideoAdFetchFailed != null) {

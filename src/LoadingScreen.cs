@@ -91,14 +91,14 @@ public class LoadingScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// A duplicate destroys only this component, yet execution continues and still overwrites
-    /// _instance.
+    /// A duplicate destroys only this component and leaves _instance to the first.
     /// </summary>
     private void Awake()
     {
         if (_instance != null)
         {
             Destroy(this);
+            return;
         }
 
         _instance = this;
@@ -234,18 +234,17 @@ public class LoadingScreen : MonoBehaviour
                                 _sceneLoader.LoadSceneAsync(name, LoadMode.Single) :
                                 _sceneLoader.LoadSceneAsync(index, LoadMode.Single);
 
-        // Progress stays in the 0 to 1 range reported by AsyncOperation while loading, then jumps
-        // to 100 at the end.
+        // Progress is the AsyncOperation's 0 to 1 as a percentage, like the fake load.
         while (!async.isDone)
         {
-            _currentProgress = async.progress;
+            _currentProgress = async.progress * 100;
             yield return async.isDone;
         }
 
         _currentProgress = 100;
         HideBackground();
 
-        if (_adHandler.AdAvailable())
+        if (showAd && _adHandler.AdAvailable())
             if (ShowAd())
             {
                 ShowAd();
@@ -300,7 +299,7 @@ public class LoadingScreen : MonoBehaviour
         while (loading)
         {
             counter += Time.deltaTime;
-            // Progress here runs from 0 to 100, unlike the 0 to 1 scale during a real load.
+            // Progress here runs from 0 to 100, as during a real load.
             _currentProgress = (counter / duration) * 100;
 
             if (counter > duration)
@@ -314,7 +313,7 @@ public class LoadingScreen : MonoBehaviour
         _currentProgress = 100;
         HideBackground();
 
-        if (_adHandler.AdAvailable())
+        if (showAd && _adHandler.AdAvailable())
             if (ShowAd())
             {
                 ShowAd();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Bridges IAdHandler to the AdsHandler singleton; a missing AdsHandler means no ad is available.
+/// Bridges IAdHandler to the HeyzapHandler singleton; a missing HeyzapHandler means no ad is available.
 /// </summary>
 public class ShowAd : MonoBehaviour, IAdHandler
 {
@@ -10,13 +10,13 @@ public class ShowAd : MonoBehaviour, IAdHandler
 
     public bool AdAvailable()
     {
-        return AdsHandler.Instance != null ? 
-            AdsHandler.Instance.IsInterstitialAdAvailable() : false;
+        return HeyzapHandler.Instance != null ? 
+            HeyzapHandler.Instance.IsInterstitialAvailable() : false;
     }
 
     public void Show(System.Action<string> onAdCompleted)
     {
-        var adHandler = AdsHandler.Instance;
+        var adHandler = HeyzapHandler.Instance;
         if (adHandler == null)
         {
             this.Raise(onAdCompleted, "Adshandler instance is null");
@@ -25,10 +25,10 @@ public class ShowAd : MonoBehaviour, IAdHandler
 
         // Handlers are added on every call and never removed, so earlier callbacks can fire again
         // on later ads.
-        adHandler.handleFailed += () => this.Raise(onAdCompleted, ErrorMessage);
-        adHandler.handleFinished += () => this.Raise(onAdCompleted, SuccesMessage);
+        adHandler.OnInterstitialAdShowFailed += tag => this.Raise(onAdCompleted, ErrorMessage);
+        adHandler.OnInterstitialAdHide += tag => this.Raise(onAdCompleted, SuccesMessage);
 
-        adHandler.LoadAd();
+        adHandler.ShowInterstitialAd();
     }
 
     private void Raise(System.Action<string> handler, string message)

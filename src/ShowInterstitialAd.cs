@@ -4,10 +4,10 @@ public class ShowInterstitialAd : MonoBehaviour
 {
 	public void ShowAd()
 	{
-		// With no vg_interstitial instance, the call does nothing.
-		if (vg_interstitial.instance != null)
+		// With no HeyzapHandler instance, the call does nothing.
+		if (HeyzapHandler.Instance != null)
 		{
-			vg_interstitial.instance.ShowAd();
+			HeyzapHandler.Instance.ShowInterstitialAd();
 		}
 	}
 }

@@ -12,14 +12,13 @@ public class Storage : MonoBehaviour
 
     void Awake()
     {
-        // The list lives for the component's lifetime, so calling GetItems twice adds the children
-        // a second time.
         itemList = new List<ItemStorage>();
     }
 
     public void GetItems ()
     {
         storage = new StorageContainer ();
+        itemList = new List<ItemStorage>();
 
         foreach (Transform child in transform)
         {
@@ -30,8 +29,7 @@ public class Storage : MonoBehaviour
                 itemList.Add (item.GetItemInformation ());
             }
         }
-        
-        // The new container shares this list, so later calls also change containers already saved.
+
         storage.items = itemList;
     }
 }

@@ -7,7 +7,7 @@ public class SwitchSceneAdvert : MonoBehaviour
 {
     public void LoadLevel(string level)
     {
-        if (AdsHandler.Instance == null)
+        if (HeyzapHandler.Instance == null)
         {
             Debug.Log("Adhandler is null");
 
@@ -15,9 +15,9 @@ public class SwitchSceneAdvert : MonoBehaviour
             return;
         }
 
-        if (AdsHandler.Instance.IsReady())
+        if (HeyzapHandler.Instance.IsInterstitialAvailable())
         {
-            AdsHandler.Instance.LoadAd();
+            HeyzapHandler.Instance.ShowInterstitialAd();
             Application.LoadLevel(level);
         }
         else

@@ -28,6 +28,14 @@ namespace WelbeVel.Achievements
         /// </summary>
         public void Init()
         {
+            // Removing first keeps one subscription per tier however often Init runs.
+            foreach (Achievement achievement in achievements)
+            {
+                achievement.OnValueChangedEvent -= OnValueChanged;
+                achievement.OnValueChangedEvent += OnValueChanged;
+                achievement.OnUnlockedEvent -= OnUnlocked;
+                achievement.OnUnlockedEvent += OnUnlocked;
+            }
             GetCurrent();
         }
 
@@ -43,14 +51,18 @@ namespace WelbeVel.Achievements
                 return;
             }
 
+            int previous = GetCurrent();
             for(int i =0; i < length; i++)
             {
                 Achievement achievement = achievements[i];
                 achievement.Increment(amount);
             }
 
-            // Recomputes Current after the tiers change. OnCurrentChangedEvent is not raised here.
-            GetCurrent();
+            // Recomputes Current after the tiers change, and tells when it moved to another tier.
+            if(GetCurrent() != previous)
+            {
+                CurrentChanged(current);
+            }
         }
 
         /// <summary>

@@ -9,10 +9,10 @@ namespace WelbeVel.Notifications
     public class NotificationToggle : NotificationUI
     {
         [SerializeField]
-        private Toggle _yesToggle;
+        private UnityEngine.UI.Toggle _yesToggle;
 
         [SerializeField]
-        private Toggle _noToggle;
+        private UnityEngine.UI.Toggle _noToggle;
 
         private void OnEnable()
         {

@@ -20,8 +20,8 @@ namespace WelbeVel.Notifications.Impl
 
         public VoxelBustersLocalNotification()
         {
-            NotificationService.DidLaunchWithRemoteNotificationEvent += OnDidLaunchWithRemoteNotificationEvent;
-            NotificationService.DidReceiveRemoteNotificationEvent += OnDidReceiveRemoteNotificationEvent;
+            NotificationService.DidLaunchWithLocalNotificationEvent += OnDidLaunchWithLocalNotificationEvent;
+            NotificationService.DidReceiveLocalNotificationEvent += OnDidReceiveLocalNotificationEvent;
 
             // Requests alert, badge and sound types on construction. The logged value is what the
             // device currently allows, which can be fewer than requested.
@@ -33,14 +33,14 @@ namespace WelbeVel.Notifications.Impl
 
         ~VoxelBustersLocalNotification()
         {
-            NotificationService.DidLaunchWithRemoteNotificationEvent -= OnDidLaunchWithRemoteNotificationEvent;
-            NotificationService.DidReceiveRemoteNotificationEvent -= OnDidReceiveRemoteNotificationEvent;
+            NotificationService.DidLaunchWithLocalNotificationEvent -= OnDidLaunchWithLocalNotificationEvent;
+            NotificationService.DidReceiveLocalNotificationEvent -= OnDidReceiveLocalNotificationEvent;
         }
         #endregion
 
         #region Unity notification event handlers
 
-        private void OnDidReceiveRemoteNotificationEvent(CrossPlatformNotification crossPlatfomNotification)
+        private void OnDidReceiveLocalNotificationEvent(CrossPlatformNotification crossPlatfomNotification)
         {
             // Converts only when the event has a subscriber, so no Notification is built for
             // nobody.
@@ -51,7 +51,7 @@ namespace WelbeVel.Notifications.Impl
             }
         }
 
-        private void OnDidLaunchWithRemoteNotificationEvent(CrossPlatformNotification crossPlatfomNotification)
+        private void OnDidLaunchWithLocalNotificationEvent(CrossPlatformNotification crossPlatfomNotification)
         {
             if (OnNotificationClickedEvent != null)
             {

@@ -1,0 +1,7 @@
+public enum ChocolateType
+{
+    None,
+    Dark,
+    Milk,
+    White
+}

@@ -1,0 +1,7 @@
+public enum MoldType
+{
+    None,
+    Flower,
+    Heart,
+    Round
+}

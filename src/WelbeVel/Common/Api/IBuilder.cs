@@ -1,0 +1,7 @@
+namespace WelbeVel.Common.Api
+{
+	public interface IBuilder
+	{
+		ICondition Build ();
+	}
+}

@@ -1,0 +1,7 @@
+namespace WelbeVel.Common.Api
+{
+	public interface ICommand
+	{
+		void Execute ();
+	}
+}

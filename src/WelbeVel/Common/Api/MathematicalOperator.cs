@@ -1,0 +1,10 @@
+namespace WelbeVel.Common.Api
+{
+	public enum MathematicalOperator
+	{
+		Add,
+		Subtract,
+		Multiply,
+		Divide
+	}
+}
