@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -74,5 +75,17 @@ public abstract class GameTest : IDisposable
     protected static Sprite Sprite(string name)
     {
         return EngineHost.MakeSprite(name);
+    }
+
+    /// <summary>Sets a field as the Inspector would (a static one when o is a Type).</summary>
+    protected static void Set(object o, string name, object value)
+    {
+        Type t = o as Type ?? o.GetType();
+        FieldInfo f;
+        while ((f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly)) == null)
+        {
+            t = t.BaseType;
+        }
+        f.SetValue(o is Type ? null : o, value);
     }
 }
