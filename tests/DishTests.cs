@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -149,13 +148,6 @@ public class DishTests : GameTest
             cheeseLayer = layer;
         }
         return layer;
-    }
-
-    /// <summary>Runs the action with the pointer over world point (x, y).</summary>
-    private static void At(float x, float y, Action act)
-    {
-        EngineHost.SetMousePosition(new Vector3(512 + 76.8f * x, 384 + 76.8f * y, 0));
-        act();
     }
 
     private static T[] Kids<T>(Transform t) where T : Component
@@ -405,7 +397,7 @@ public class DishTests : GameTest
         waffles = Add<Waffles>(root, "Waffles");
     }
 
-    /// <summary>Sauce, cheese and two toppings at the pointer (one dragged off), cooked in the kitchen loaded anew, rebuilt cooked, ticked, reset.</summary>
+    /// <summary>Sauce, cheese and two toppings at the pointer (one dragged off), cooked in the kitchen loaded anew (OnCooked before the cooked state), rebuilt cooked, ticked, reset.</summary>
     [Fact]
     public void Job01_Pizza_MadeCookedRebuiltTickedAndReset()
     {
@@ -413,8 +405,10 @@ public class DishTests : GameTest
         sauce.Selection(s3);
         cheese.Selection(s4);
         cheese.SetCookedSprite(s2);
-        At(2, 1, spawner.AddTopping);
-        At(1, -1, spawner.AddTopping);
+        Mouse(2, 1);
+        spawner.AddTopping();
+        Mouse(1, -1);
+        spawner.AddTopping();
         EngineHost.Step();
         Kids<Topping>(dish)[1].transform.position = new Vector3(9, 0, 0);
         EngineHost.Step();
@@ -425,10 +419,14 @@ public class DishTests : GameTest
         Assert.Same(s3, Shown(sauce));
         Assert.Same(s4, Shown(cheese));
         int cooked = 0;
-        oven.OnCooked.AddListener(() => cooked++);
+        bool seen = true;
+        oven.OnCooked.AddListener(() => { cooked++; seen = Pizza.isCooked; });
         oven.Cook();
         EngineHost.StepSeconds(0.5f);
         Assert.Equal(1, cooked);
+        Assert.False(seen);
+        Assert.Equal(0, cheese.GetComponent<Image>().color.a, 2);
+        Assert.Equal(1, cheese._cookedImage.color.a, 2);
         Again();
         Rebuilt(Assert.Single(Kids<Topping>(dish)), 1, 1, 2, s1, true);
         Assert.Equal(Color.white, oven._cookedImage.color);
@@ -458,7 +456,8 @@ public class DishTests : GameTest
         });
         sauceLayer.Selection(s3);
         cheeseLayer.Selection(s4);
-        At(2, 1, adder.AddTopping);
+        Mouse(2, 1);
+        adder.AddTopping();
         placed.transform.localPosition = new Vector3(0, 2, 0);
         placed.Moved();
         placed.transform.localPosition = new Vector3(-1, 2, 0);
@@ -486,8 +485,10 @@ public class DishTests : GameTest
         sauceLayer.Selection(s3);
         cheeseLayer.Selection(s4);
         cheeseLayer.Selection(null);
-        At(2, 1, adder.AddTopping);
-        At(0, -1, adder.AddTopping);
+        Mouse(2, 1);
+        adder.AddTopping();
+        Mouse(0, -1);
+        adder.AddTopping();
         EngineHost.Step(10);
         Again();
         Topping[] tops = Kids<Topping>(dish);
@@ -508,9 +509,12 @@ public class DishTests : GameTest
         Kitchen(CakeKitchen);
         cake._middleFrosting.sprite = s3;
         cake._topFrosting.sprite = s4;
-        At(2, 1, topper.Spawn);
-        At(0, -1, topper.Spawn);
-        At(1, 2, candler.Spawn);
+        Mouse(2, 1);
+        topper.Spawn();
+        Mouse(0, -1);
+        topper.Spawn();
+        Mouse(1, 2);
+        candler.Spawn();
         EngineHost.Step();
         Item moved = Kids<Item>(dish)[1];
         moved.transform.localPosition = new Vector3(-2, 0, 0);
@@ -541,7 +545,8 @@ public class DishTests : GameTest
     {
         Kitchen(IceCreamKitchen);
         iceCream._sauce.sprite = s3;
-        At(2, 1, topper.Spawn);
+        Mouse(2, 1);
+        topper.Spawn();
         EngineHost.Step();
         iceCream.SaveIceCream();
         Again();
@@ -573,7 +578,8 @@ public class DishTests : GameTest
         shake.cream.SetActive(true);
         shake.straw.sprite = s2;
         shake.straw.gameObject.SetActive(true);
-        At(2, 1, topper.Spawn);
+        Mouse(2, 1);
+        topper.Spawn();
         EngineHost.Step();
         shake.SaveMilkshake();
         Again();
@@ -603,7 +609,7 @@ public class DishTests : GameTest
         hotdog.mayo.SetActive(false);
         hotdog.SetHotdog();
         Again();
-        Assert.Equal(new[] { true, false, false, false, true }, Hotdogs.Select(n => ((GameObject)typeof(HotdogPersistance).GetField(n).GetValue(hotdog)).activeSelf));
+        Assert.Equal(new[] { true, false, false, false, true }, new[] { hotdog.ketchup, hotdog.mayo, hotdog.mustard, hotdog.onions, hotdog.pickles }.Select(g => g.activeSelf));
         Assert.True(Done(Menu<MainMenuHotdog>()));
     }
 
@@ -630,7 +636,8 @@ public class DishTests : GameTest
     {
         Kitchen(PancakeKitchen);
         pancakeSaus.Selection(s3);
-        At(2, 1, adder.AddTopping);
+        Mouse(2, 1);
+        adder.AddTopping();
         EngineHost.Step(3);
         Assert.False(pancakeSaus.IsComplete);
         EngineHost.Step(3);
@@ -657,8 +664,10 @@ public class DishTests : GameTest
     {
         Kitchen(WaffleKitchen);
         waffleSaus.Selection(s3);
-        At(2, 1, adder.AddTopping);
-        At(0, -1, adder.AddTopping);
+        Mouse(2, 1);
+        adder.AddTopping();
+        Mouse(0, -1);
+        adder.AddTopping();
         EngineHost.Step(5);
         Assert.True(waffleSaus.IsComplete);
         waffles.Save();
@@ -681,7 +690,7 @@ public class DishTests : GameTest
 
     /// <summary>Resets that clear only a flag: the spaghetti card keeps its tick, a reset sushi still shows, the cake store keeps its frostings.</summary>
     [Fact]
-    public void Rules_Reset_KeepsWhatOnlyTheFlagGuards()
+    public void Job02_Rules_Reset_KeepsWhatOnlyTheFlagGuards()
     {
         Kitchen(root =>
         {
@@ -710,7 +719,7 @@ public class DishTests : GameTest
 
     /// <summary>Kitchens loaded before any save keep what the scene built; every card shows its dummy.</summary>
     [Fact]
-    public void Rules_LoadBeforeAnySave_KeepsTheSceneAsBuilt()
+    public void Job01_Rules_LoadBeforeAnySave_KeepsTheSceneAsBuilt()
     {
         Kitchen(root =>
         {
@@ -742,7 +751,7 @@ public class DishTests : GameTest
 
     /// <summary>A spaghetti or a macaroni topping leaving the dish's trigger is dropped from its own store and destroyed.</summary>
     [Fact]
-    public void Rules_ToppingLeavingTheDish_IsRemovedFromItsStore()
+    public void Job02_Rules_ToppingLeavingTheDish_IsRemovedFromItsStore()
     {
         Topping spag = null, mac = null;
         Kitchen(root =>
@@ -767,9 +776,9 @@ public class DishTests : GameTest
         Assert.Empty(Kids<Topping>(dish));
     }
 
-    /// <summary>Cooking fades the overlay and toppings (cheese only with a cooked sprite); the cooked state comes at the fade's end, after OnCooked; leaving mid-cook keeps the pizza raw.</summary>
+    /// <summary>Cooking fades the overlay and toppings together (cheese only with a cooked sprite); leaving mid-cook keeps the pizza raw.</summary>
     [Fact]
-    public void Rules_CookFades_EndWithTheCookedState()
+    public void Job01_Rules_CookFades_LeavingMidCookKeepsItRaw()
     {
         ToppingStorage stored = new ToppingStorage();
         stored.Initialization(s1, s2, new Vector3(0, 1, 0), 1, false);
@@ -787,14 +796,5 @@ public class DishTests : GameTest
         Again();
         Assert.False(Pizza.isCooked || stored.isCooked);
         Rebuilt(Assert.Single(Kids<Topping>(dish)), 0, 1, 1, s1, false);
-        cheese.SetCookedSprite(s2);
-        bool seen = true;
-        oven.OnCooked.AddListener(() => seen = Pizza.isCooked);
-        oven.Cook();
-        EngineHost.StepSeconds(0.5f);
-        Assert.False(seen);
-        Assert.True(Pizza.isCooked && stored.isCooked);
-        Assert.Equal(0, cheese.GetComponent<Image>().color.a, 2);
-        Assert.Equal(1, cheese._cookedImage.color.a, 2);
     }
 }

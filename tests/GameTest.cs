@@ -72,6 +72,12 @@ public abstract class GameTest : IDisposable
         EngineHost.Step(2);
     }
 
+    /// <summary>Points the mouse at world (x, y) through the default camera at the origin (76.8 pixels a unit).</summary>
+    protected static void Mouse(float x, float y)
+    {
+        EngineHost.SetMousePosition(new Vector3(512 + 76.8f * x, 384 + 76.8f * y, 0));
+    }
+
     protected static Sprite Sprite(string name)
     {
         return EngineHost.MakeSprite(name);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -26,12 +25,6 @@ public class KitchenStepTests : GameTest
     private static void Cam(GameObject root)
     {
         Add<Camera>(root, "Camera").transform.position = new Vector3(0, 0, -10);
-    }
-
-    /// <summary>Points at world (x, y) through the default camera (76.8 pixels a unit).</summary>
-    private static void Mouse(float x, float y)
-    {
-        EngineHost.SetMousePosition(new Vector3(512 + x * 76.8f, 384 + y * 76.8f, 0));
     }
 
     /// <summary>The group completes once, after click, wait, move, state, progressive, pour and both animations have.</summary>
@@ -93,7 +86,7 @@ public class KitchenStepTests : GameTest
 
     /// <summary>The group waits for its last objective, a disabled click counts for nothing while DisableObjective blocks the canvas group, and re-enabling the group does not double its listeners.</summary>
     [Fact]
-    public void Job20_ObjectivesGroup_WaitsForEveryObjectiveAndIgnoresDisabledClicks()
+    public void Job20_Rules_ObjectivesGroup_WaitsForEveryObjectiveAndIgnoresDisabledClicks()
     {
         GameObject root = Root();
         var group = Add<ObjectivesGroup>(root, "Group");
@@ -201,7 +194,7 @@ public class KitchenStepTests : GameTest
 
     /// <summary>A drop away from the target, or after the pointer left it, only snaps back; an inactive drag neither follows nor drops; DragReaction follows and snaps back only when asked.</summary>
     [Fact]
-    public void Job22_Drag_RefusedWhileInactiveAndDropWithoutTargetOnlySnapsBack()
+    public void Job22_Rules_Drag_RefusedWhileInactiveAndDropWithoutTargetOnlySnapsBack()
     {
         GameObject root = Root();
         Cam(root);

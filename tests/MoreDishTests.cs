@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -48,11 +47,6 @@ public class MoreDishTests : GameTest
     {
         Mouse(x, y);
         add.AddTopping();
-    }
-
-    private static void Mouse(float x, float y)
-    {
-        EngineHost.SetMousePosition(new Vector3(512 + 76.8f * x, 384 + 76.8f * y, 0));
     }
 
     private static Topping[] Toppings(Transform dish)
@@ -179,16 +173,19 @@ public class MoreDishTests : GameTest
         omelette.AddToFillingCount();
         Place(add, -2, 0.5f);
         omelette.AddToFillingCount();
+        Place(add, 3, 0);
         omelette.Save();
 
         Transform dish = OmeletteTable(out ShowOmeletteToppings show, out Transform[] spots);
         Topping[] t = Toppings(dish);
-        Rebuilt(dish, 1, 1, -2, 0.5f);
+        Rebuilt(dish, 1, 1, -2, 0.5f, 3, 0);
         EngineHost.StepSeconds(0.5f);
-        Assert.All(OmeletteStorage.Toppings, s => Assert.True(s.isCooked));
-        Assert.All(t, x => Assert.True(x._cookedImage.color.a > 0.99f && x._image.color.a < 0.01f));
+        Assert.Equal(new[] { true, true, false }, OmeletteStorage.Toppings.Select(s => s.isCooked));
+        Assert.All(t.Take(2), x => Assert.True(x._cookedImage.color.a > 0.99f && x._image.color.a < 0.01f));
+        Assert.Equal(1f, t[2]._image.color.a);
         show.Show();
-        Assert.Equal(0, dish.childCount);
+        Assert.Equal(new[] { t[2].transform }, dish.Cast<Transform>());
+        Assert.Equal(new[] { 1, 1, 0 }, spots.Select(s => s.childCount));
         Assert.Same(spots[1], t[1].transform.parent);
         Assert.True(t[1].transform.position == new Vector3(3, 3, 0));
 
@@ -273,7 +270,7 @@ public class MoreDishTests : GameTest
         Assert.True(FishSticksStorage.Sauce == null && FishSticksStorage.Lemon == null);
     }
 
-    private static GrilledCheeseCut Cutting(UnityAction onComplete = null)
+    private static GrilledCheeseCut Cutting()
     {
         GameObject root = Root();
         GrilledCheeseCut cut = Add<GrilledCheeseCut>(root, "Cut");
@@ -291,7 +288,7 @@ public class MoreDishTests : GameTest
         }
         CompleteReaction complete = Add<CompleteReaction>(root, "Complete");
         UnityEvent e = new UnityEvent();
-        e.AddListener(onComplete ?? cut.nextStep);
+        e.AddListener(cut.nextStep);
         Set(complete, "_cut", cut);
         Set(complete, "_onComplete", e);
         Run(root);
@@ -319,6 +316,10 @@ public class MoreDishTests : GameTest
         Mouse(2, -1);
         cut.dragChick();
         Assert.True(cut.knife2.gameObject.activeSelf && cut.knife2.position == new Vector3(2, -1, 0));
+        cut.cutChick();
+        EngineHost.Step();
+        Assert.Equal("half", cut.cChick.GetComponent<Image>().sprite.name);
+        Assert.NotEqual("GrilledCheeseSandwich2", Application.loadedLevelName);
         cut.cutChick();
         cut.cutChick();
         Assert.Equal("quarters", cut.cChick.GetComponent<Image>().sprite.name);
@@ -525,7 +526,7 @@ public class MoreDishTests : GameTest
 
     /// <summary>Each kitchen's reset clears the saved flag; some stores keep their toppings or choices.</summary>
     [Fact]
-    public void Jobs11To19_KitchenResetClearsSavedFlagAndKeepsSomeChoices()
+    public void Job11_Rules_KitchenResetClearsSavedFlagAndKeepsSomeChoices()
     {
         ResetAll();
         GameObject root = Root();
@@ -569,7 +570,7 @@ public class MoreDishTests : GameTest
 
     /// <summary>Before any save the loaders rebuild nothing and the cards stay plain, but ham and croissants rebuild anyway and the pie loses its decoration.</summary>
     [Fact]
-    public void Jobs11To18_LoadBeforeAnySave()
+    public void Job11_Rules_LoadBeforeAnySave()
     {
         ResetAll();
         GameObject root = Root();
@@ -622,7 +623,7 @@ public class MoreDishTests : GameTest
 
     /// <summary>A topping dragged off the dish leaves the omelette and Easter stores before a save, but stays stored after one.</summary>
     [Fact]
-    public void Jobs11And12_ToppingDraggedOffLeavesStoreOnlyBeforeSave()
+    public void Job11_Rules_ToppingDraggedOffLeavesStoreOnlyBeforeSave()
     {
         ResetAll();
         GameObject root = Root();
@@ -651,54 +652,5 @@ public class MoreDishTests : GameTest
         EngineHost.Step();
         Assert.Equal(0, dish.childCount);
         Assert.Equal(new[] { t[1]._topping }, OmeletteStorage.Toppings);
-    }
-
-    /// <summary>Only the first fillingCount rebuilt toppings are cooked and moved to their spots.</summary>
-    [Fact]
-    public void Job11_Omelette_FillingCountPicksToppingsCookedAndShown()
-    {
-        ResetAll();
-        GameObject root = Root();
-        AddToOmelette add = Adder<AddToOmelette>(root, Dish(root));
-        Omelettes omelette = Add<Omelettes>(root, "Omelette");
-        Run(root);
-        Place(add, 1, 0);
-        Place(add, 2, 0);
-        Place(add, 3, 0);
-        omelette.AddToFillingCount();
-        omelette.AddToFillingCount();
-        omelette.Save();
-
-        Transform dish = OmeletteTable(out ShowOmeletteToppings show, out Transform[] spots);
-        Topping[] t = Toppings(dish);
-        EngineHost.StepSeconds(0.5f);
-        Assert.Equal(new[] { true, true, false }, OmeletteStorage.Toppings.Select(s => s.isCooked));
-        Assert.Equal(1f, t[2]._image.color.a);
-        show.Show();
-        Assert.Equal(new[] { t[2].transform }, dish.Cast<Transform>());
-        Assert.Equal(new[] { 1, 1, 0 }, spots.Select(s => s.childCount));
-    }
-
-    /// <summary>The cut completes on the last sprite only, CompleteReaction fires once, and a further cut changes nothing.</summary>
-    [Fact]
-    public void Job14_GrilledCheese_CutStepsCompleteOnceOnTheLastSprite()
-    {
-        int completed = 0;
-        GrilledCheeseCut cut = Cutting(() => completed++);
-        Image bread = cut.cChick.GetComponent<Image>();
-        cut.clickKnife();
-        cut.cutChick();
-        EngineHost.Step();
-        Assert.Equal(0, completed);
-        Assert.Equal("half", bread.sprite.name);
-        cut.cutChick();
-        Assert.True(cut.done);
-        EngineHost.Step(3);
-        Assert.Equal(1, completed);
-        Assert.False(cut.done);
-        cut.cutChick();
-        EngineHost.Step();
-        Assert.Equal(1, completed);
-        Assert.Equal("quarters", bread.sprite.name);
     }
 }

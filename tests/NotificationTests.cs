@@ -19,7 +19,7 @@ public class NotificationTests : GameTest
         Set(manager, "_localNotificationService", new LocalNotificationFactory().GetNotificationService());
         Set(manager, "_remoteNotificationService", new RemoteNotificationFactory().GetNotificationService());
         manager.GetMethod("RegisterEvents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-        manager.GetMethod("SetServicesEnabledState", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { NotificationManager.GetEnabledState() });
+        NotificationManager.SetEnabledState(NotificationManager.GetEnabledState());
     }
 
     private static Notification Note(string text, string id)
@@ -84,7 +84,7 @@ public class NotificationTests : GameTest
 
     /// <summary>Registering gives the device token; a push received or clicked is reported once, by the remote service only.</summary>
     [Fact]
-    public void Job43_RemoteNotifications_RegisterReceiveClickUnregister()
+    public void Job43_RemoteNotifications_RegisterReceiveAndClick()
     {
         Launch();
         IRemoteNotification remote = new RemoteNotificationFactory().GetNotificationService();
@@ -107,14 +107,11 @@ public class NotificationTests : GameTest
         Assert.Equal("News Sale", received);
         Assert.Equal("News Sale", clicked);
         Assert.Equal(2, Logged("News Sale"));
-
-        remote.UnRegisterForRemoteNotifiations();
-        Assert.False(NotificationService.IsRegisteredForRemoteNotifications);
     }
 
     /// <summary>Switched off, a post, a schedule, a repeat and a registration are dropped, also on the next launch.</summary>
     [Fact]
-    public void Job42_43_DisabledServices_DropPosts()
+    public void Job42_Rules_DisabledServices_DropPosts()
     {
         Launch();
         NotificationManager.ScheduleNotification(DateTime.Now.AddDays(1), Note("kept", "1"));

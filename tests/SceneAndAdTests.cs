@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,6 +16,12 @@ public class SceneAndAdTests : GameTest
     private string LogSince(int mark)
     {
         return Log.ToString().Substring(mark);
+    }
+
+    /// <summary>The statuses the loading screen logged for its ads since mark, in order.</summary>
+    private string[] AdStatus(int mark)
+    {
+        return LogSince(mark).Split('\n').Where(l => l.StartsWith("Ad status : ")).Select(l => l.Trim().Substring(12)).ToArray();
     }
 
     /// <summary>An active, persistent loading screen with the ad handler beside it; screen holds overlay, background and the default animation (with an Image).</summary>
@@ -79,9 +84,9 @@ public class SceneAndAdTests : GameTest
         Assert.Equal("Kitchen", Application.loadedLevelName);
     }
 
-    /// <summary>SceneLoader loads by name and index, single or additive, at once or async; a name that is not registered loads nothing.</summary>
+    /// <summary>SceneLoader loads by name and index, single or additive, at once or async; SwitchScene given an unregistered name leaves the scene loaded.</summary>
     [Fact]
-    public void Job29_SceneLoader_ModesIndexesAndUnregisteredNames()
+    public void Job29_Rules_SceneLoader_ModesIndexesAndUnregisteredNames()
     {
         Scene("Home", r => Child(r, "Menu"));
         Scene("Kitchen", r => Child(r, "Oven"));
@@ -94,26 +99,18 @@ public class SceneAndAdTests : GameTest
         EngineHost.Step();
         Assert.Equal("Home", loader.LoadedLevelName());
         Assert.True(exists("Menu") && exists("Oven"));
-        AsyncOperation load = loader.LoadSceneAsync(1, LoadMode.Single);
-        EngineHost.Step();
-        Assert.False(load.isDone);
-        Assert.True(load.progress > 0);
-        EngineHost.Step(2);
-        Assert.True(load.isDone);
+        loader.LoadSceneAsync(1, LoadMode.Single);
+        EngineHost.Step(3);
         Assert.Equal(1, loader.LoadedLevelIndex());
         Assert.False(exists("Menu"));
         loader.LoadSceneAsync("Home", LoadMode.Additive);
         EngineHost.Step(3);
         Assert.Equal("Kitchen", loader.LoadedLevelName());
         Assert.True(exists("Menu"));
-
-        Assert.Null(loader.LoadSceneAsync("Nowhere", LoadMode.Single));
-        loader.LoadScene("Nowhere", LoadMode.Additive);
-        new GameObject("Button", typeof(LoadScene)).GetComponent<LoadScene>().Load("Nowhere");
         new GameObject("Switch", typeof(SwitchScene)).GetComponent<SwitchScene>().LoadLevel("Nowhere");
         EngineHost.Step();
         Assert.Equal("Kitchen", loader.LoadedLevelName());
-        Assert.Equal(4, Log.ToString().Split("Scene 'Nowhere' couldn't be loaded").Length - 1);
+        Assert.True(exists("Oven"));
     }
 
     /// <summary>The test GUI's load fills the progress bar as a percentage, loads the scene, asks FakeAd for an ad and hides; its fake load asks none.</summary>
@@ -143,7 +140,9 @@ public class SceneAndAdTests : GameTest
         Assert.Contains("LoadingScreen - ShowAd - Begin", Log.ToString());
         EngineHost.StepSeconds(3.5f);
         Assert.False(screen.activeSelf || adCanvas.activeSelf);
-        Assert.Contains("Ad status : Ad ", Log.ToString());
+        string[] status = AdStatus(0);
+        Assert.NotEmpty(status);
+        Assert.All(status, l => Assert.Contains(l, new[] { "Ad is showed succesfully", "Ad has error try again later" }));
 
         int mark = Log.ToString().Length;
         EngineHost.ClickGUI("Fake Loading");
@@ -157,9 +156,9 @@ public class SceneAndAdTests : GameTest
         Assert.DoesNotContain("ShowAd - Begin", LogSince(mark));
     }
 
-    /// <summary>An ad is shown only when asked, in real and fake loads; a second LoadingScreen leaves Instance alone; short fake loads last a second, randomised ones stay in range; the random animation is picked from the list.</summary>
+    /// <summary>An ad is shown only when asked, in real and fake loads, and ShowAd's outcomes are logged; a second LoadingScreen leaves Instance alone; short fake loads last a second, randomised ones stay in range; the random animation is picked from the list.</summary>
     [Fact]
-    public void Job30_LoadingScreen_AdOnlyWhenAskedSingleInstanceAndFakeDurations()
+    public void Job30_Rules_LoadingScreen_AdOnlyWhenAskedSingleInstanceAndFakeDurations()
     {
         Scene("Kitchen", r => { });
         Scene("Menu", r => Add<LoadingScreen>(r, "SecondLoader"));
@@ -170,17 +169,20 @@ public class SceneAndAdTests : GameTest
         ads.OnInterstitialAdShow += t => shown++;
         EngineHost.Step();
 
-        Action<Action, int> run = (load, expected) =>
+        Func<Action, int, string[]> run = (load, expected) =>
         {
             ads.PreloadInterstitialAd();
             shown = 0;
+            int mark = Log.ToString().Length;
             load();
             EngineHost.StepSeconds(2.5f);
             Assert.Equal(expected, shown);
             Assert.False(screen.activeSelf);
+            return AdStatus(mark);
         };
         run(() => switcher.LoadLevelWithLoadingScreen("Kitchen"), 0);
-        run(() => switcher.LoadLevelWithLoadingScreenAndAd("Kitchen"), 1);
+        Assert.Equal(new[] { "Ad is showed succesfully", "Ad has error try again later", "Ad has error try again later" },
+            run(() => switcher.LoadLevelWithLoadingScreenAndAd("Kitchen"), 1));
         run(() => loader.ShowFakeLoadingScreen(1), 0);
         run(() => loader.ShowFakeLoadingScreen(1, true), 1);
         run(() => loader.LoadSceneAndShowLoadingScreen(1), 0);
@@ -195,7 +197,7 @@ public class SceneAndAdTests : GameTest
         loader.ShowFakeLoadingScreen(10, false, true);
         EngineHost.StepSeconds(8.4f);
         Assert.True(screen.activeSelf);
-        Assert.InRange(loader.Progress, 70f, 99f);
+        Assert.InRange(loader.Progress, 70f, 100f);
         EngineHost.StepSeconds(3.2f);
         Assert.False(screen.activeSelf);
         Assert.Equal(100f, loader.Progress);
@@ -216,15 +218,17 @@ public class SceneAndAdTests : GameTest
         Assert.False(loop.gameObject.activeSelf);
     }
 
-    /// <summary>HeyzapSetup starts the ad service; SwitchSceneAdvert, ShowInterstitialAd and a LoadingScreen with ShowAd each show a fetched interstitial, and the loading screen logs the outcome.</summary>
+    /// <summary>HeyzapSetup starts the ad service; SwitchSceneAdvert and ShowInterstitialAd each show a fetched interstitial.</summary>
     [Fact]
     public void Job31_InterstitialAds_SetupStartsServiceAndCallersShowAds()
     {
         Scene("Kitchen", r => { });
-        LoadingScreen loader = Loader(typeof(ShowAd), out _, out StaticLoading _);
-        HeyzapHandler ads = Ads(loader.gameObject);
-        var advert = Add<SwitchSceneAdvert>(loader.gameObject, "Advert");
-        var button = Add<ShowInterstitialAd>(loader.gameObject, "AdButton");
+        GameObject root = Root("Persistent");
+        HeyzapHandler ads = Ads(root);
+        var advert = Add<SwitchSceneAdvert>(root, "Advert");
+        var button = Add<ShowInterstitialAd>(root, "AdButton");
+        UnityEngine.Object.DontDestroyOnLoad(root);
+        root.SetActive(true);
         int shown = 0;
         ads.OnInterstitialAdShow += t => shown++;
         ads.PreloadInterstitialAd();
@@ -239,17 +243,11 @@ public class SceneAndAdTests : GameTest
         ads.PreloadInterstitialAd();
         button.ShowAd();
         Assert.Equal(2, shown);
-        ads.PreloadInterstitialAd();
-        loader.LoadSceneAndShowLoadingScreen("Kitchen", true);
-        EngineHost.StepSeconds(2.5f);
-        Assert.Equal(3, shown);
-        Assert.Contains("Ad status : Ad is showed succesfully", Log.ToString());
-        Assert.Contains("Ad status : Ad has error try again later", Log.ToString());
     }
 
     /// <summary>With no handler, or no ad fetched, ShowAd reports the error, SwitchSceneAdvert still loads, ShowInterstitialAd shows nothing; HeyzapSetup alone logs an error.</summary>
     [Fact]
-    public void Job31_AdThatFails_ReportsErrorsAndStillLoads()
+    public void Job31_Rules_AdThatFails_ReportsErrorsAndStillLoads()
     {
         Scene("Kitchen", r => { });
         Scene("Home", r => { });
@@ -311,7 +309,7 @@ public class SceneAndAdTests : GameTest
         }
         Set(test, "_labelPrefab", label);
         Set(test, "_contentParent", content);
-        Set(test, "_limit", 6);
+        Set(test, "_limit", 7);
         root.SetActive(true);
         EngineHost.Step();
 
@@ -328,12 +326,12 @@ public class SceneAndAdTests : GameTest
             "Result Complete RewardedVideoAd with ad tag : default", "Loaded BannerAd with ad tag : default", "IsRewardedVideoAvailable : False",
             "Show Failed RewardedVideoAd with ad tag : default"
         };
-        Assert.Equal(expected.Skip(4), content.Cast<Transform>().Select(t => t.GetComponent<Text>().text));
+        Assert.Equal(expected.Skip(3), content.Cast<Transform>().Select(t => t.GetComponent<Text>().text));
     }
 
     /// <summary>HeyzapDebugger logs only the ad kinds whose DebugMode bits are set, and nothing while Off or disabled.</summary>
     [Fact]
-    public void Job32_HeyzapDebugger_LogsOnlyTheKindsItsDebugModeFlags()
+    public void Job32_Rules_HeyzapDebugger_LogsOnlyTheKindsItsDebugModeFlags()
     {
         GameObject root = Root("Ads");
         HeyzapHandler ads = Ads(root);

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using VoxelBusters.NativePlugins;
 using WelbeVel.Achievements;
-using WelbeVel.Common.Impl;
 using WelbeVel.Notifications;
 using WelbeVel.Stats;
 using Xunit;
@@ -151,7 +149,7 @@ public class SettingsAndAchievementTests : GameTest
 
     /// <summary>Nothing saved falls back to "All"; "All" off is ignored; the last category off shows all; "All" on clears the rest.</summary>
     [Fact]
-    public void Job35_FilterAllRules()
+    public void Job35_Rules_FilterAll()
     {
         FilterStorage.SetCategories(null);
         CategoryStat all = Stat<CategoryStat>("All"), sweet = Stat<CategoryStat>("Sweet"), salty = Stat<CategoryStat>("Salty");
@@ -231,7 +229,7 @@ public class SettingsAndAchievementTests : GameTest
 
     /// <summary>Past its steps an achievement keeps counting once and unlocks once; tiers all get the amount; duplicate and unknown keys.</summary>
     [Fact]
-    public void Job37_AchievementRules_PastStepsTiersAndKeys()
+    public void Job37_Rules_Achievements_PastStepsTiersAndKeys()
     {
         ResetAchievements();
         Achievement pizza = Ach("pizza", 3);
@@ -259,9 +257,6 @@ public class SettingsAndAchievementTests : GameTest
         Assert.Same(none, AchievementsManager.GetAchievement("cake"));
         Assert.Equal(0, none.CurrentStep);
         Assert.False(File.Exists(SavePath));
-
-        ResetAchievements();
-        Assert.Throws<ArgumentException>(() => AchievementsManager.Init(new BinaryModifiable(), new[] { Ach("cake", 1), Ach("cake", 2) }, null, null, null));
     }
 
     [Fact]

@@ -9,7 +9,7 @@ namespace Heyzap
     /// </summary>
     public static class HeyzapAds
     {
-        public const string DefaultTag = "default";
+        internal const string DefaultTag = "default";
 
         internal static bool started;
         private static Action<string, string> _networkListener;
@@ -97,17 +97,14 @@ namespace Heyzap
         }
     }
 
-    public class HZShowOptions
+    public class HZIncentivizedShowOptions
     {
         public string Tag = HeyzapAds.DefaultTag;
     }
 
-    public class HZIncentivizedShowOptions : HZShowOptions
+    public class HZBannerShowOptions
     {
-    }
-
-    public class HZBannerShowOptions : HZShowOptions
-    {
+        public string Tag = HeyzapAds.DefaultTag;
         public string Position = "bottom";
     }
 
@@ -119,7 +116,7 @@ namespace Heyzap
         public static void Fetch() { slot.Fetch(HeyzapAds.DefaultTag); }
         public static void Fetch(string tag) { slot.Fetch(tag); }
         public static void Show() { slot.Show(HeyzapAds.DefaultTag, false); }
-        public static void ShowWithOptions(HZShowOptions options) { slot.Show(options.Tag, false); }
+        public static void ShowWithOptions(HZIncentivizedShowOptions options) { slot.Show(options.Tag, false); }
         public static bool IsAvailable() { return slot.IsAvailable(HeyzapAds.DefaultTag); }
         public static bool IsAvailable(string tag) { return slot.IsAvailable(tag); }
     }

@@ -146,6 +146,7 @@ namespace VoxelBusters.NativePlugins
         {
             foreach(CrossPlatformNotification notification in _scheduled.Where(n => n.FireDate <= now).OrderBy(n => n.FireDate).ToList())
             {
+                Raise(DidReceiveLocalNotificationEvent, notification);
                 TimeSpan interval = Interval(notification.RepeatInterval);
                 if(interval > TimeSpan.Zero)
                 {
@@ -158,7 +159,6 @@ namespace VoxelBusters.NativePlugins
                 {
                     _scheduled.Remove(notification);
                 }
-                Raise(DidReceiveLocalNotificationEvent, notification);
             }
         }
 

@@ -28,27 +28,27 @@ public class iTween : MonoBehaviour
     }
 
     /// <summary>
-    /// Scales to "x", "y" and "z" (a missing axis keeps its scale) at "speed" units a second, or over
-    /// "time" seconds (1 if neither is given); "easetype" "spring" overshoots and settles, any other
-    /// is linear. A new ScaleTo replaces one still running on the target.
+    /// Scales x and y to "x" and "y" (a missing one keeps its scale) at "speed" units a second (over
+    /// 1 second without it); "easetype" "spring" overshoots and settles, any other is linear. A new
+    /// ScaleTo replaces one still running on the target.
     /// </summary>
     public static void ScaleTo(GameObject target, Hashtable args)
     {
         Vector3 from = target.transform.localScale;
-        var to = new Vector3(Read(args, "x", from.x), Read(args, "y", from.y), Read(args, "z", from.z));
-        float dx = to.x - from.x, dy = to.y - from.y, dz = to.z - from.z;
-        float distance = (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
+        var to = new Vector3(Read(args, "x", from.x), Read(args, "y", from.y), from.z);
+        float dx = to.x - from.x, dy = to.y - from.y;
+        float distance = (float)Math.Sqrt(dx * dx + dy * dy);
         float speed = Read(args, "speed", 0f);
 
         iTween tween = target.GetComponent<iTween>();
-        if(tween == null)
+        if(tween == null || tween._elapsed >= tween._duration)
         {
             tween = target.AddComponent<iTween>();
         }
         tween._from = from;
         tween._to = to;
         tween._elapsed = 0f;
-        tween._duration = speed > 0f ? distance / speed : Read(args, "time", 1f);
+        tween._duration = speed > 0f ? distance / speed : 1f;
         tween._spring = string.Equals(args["easetype"] as string, "spring", StringComparison.OrdinalIgnoreCase);
     }
 
@@ -63,7 +63,7 @@ public class iTween : MonoBehaviour
         float t = _duration > 0f ? Math.Min(1f, _elapsed / _duration) : 1f;
         // Spring: a damped swing past the target that ends exactly on it.
         float k = _spring ? 1f - (float)(Math.Pow(1f - t, 3) * Math.Cos(t * 2.5 * Math.PI)) : t;
-        transform.localScale = new Vector3(_from.x + (_to.x - _from.x) * k, _from.y + (_to.y - _from.y) * k, _from.z + (_to.z - _from.z) * k);
+        transform.localScale = new Vector3(_from.x + (_to.x - _from.x) * k, _from.y + (_to.y - _from.y) * k, _to.z);
         if(t >= 1f)
         {
             Destroy(this);

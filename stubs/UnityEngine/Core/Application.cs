@@ -153,11 +153,6 @@ namespace UnityEngine
             get { return EngineHost.DeltaTime * timeScale; }
         }
 
-        public static float unscaledDeltaTime
-        {
-            get { return EngineHost.DeltaTime; }
-        }
-
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
@@ -183,14 +178,5 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName)
-        {
-            Application.LoadLevel(sceneName);
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            Application.LoadLevel(sceneBuildIndex);
-        }
     }
 }

@@ -91,19 +91,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.owner, this))
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this);
-        }
-
         /// <summary>Calls the parameterless method of that name after time seconds.</summary>
         public void Invoke(string methodName, float time)
         {

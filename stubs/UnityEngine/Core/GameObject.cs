@@ -11,10 +11,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool dontDestroyOnLoad;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -28,11 +24,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return (Transform)components[0]; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -71,7 +62,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type required in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                foreach (Type required in new[] { rc.m_Type0 })
                 {
                     if (required != null && GetComponent(required) == null)
                     {

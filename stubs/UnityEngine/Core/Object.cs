@@ -29,14 +29,9 @@ namespace UnityEngine
         /// <summary>Destroyed at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
             if (obj != null)
             {
-                EngineHost.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+                EngineHost.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time));
             }
         }
 

@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
         public int pixelWidth { get; set; } = 1024;
         public int pixelHeight { get; set; } = 768;
 
@@ -82,7 +81,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Enter, Stay and Exit for pairs where one is a trigger; the side left gets Exit when the other is destroyed or deactivated.</summary>
+        /// <summary>Enter, Stay and Exit for pairs on different objects where one is a trigger; the side left gets Exit when the other is destroyed or deactivated.</summary>
         private static void UpdatePhysics()
         {
             Collider2D[] colliders = Object.live.OfType<Collider2D>().Where(Usable).ToArray();
@@ -91,7 +90,7 @@ namespace UnityEngine
             {
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
-                    if ((colliders[i].isTrigger || colliders[j].isTrigger) && Overlap(colliders[i].bounds, colliders[j].bounds))
+                    if ((colliders[i].isTrigger || colliders[j].isTrigger) && colliders[i].gameObject != colliders[j].gameObject && Overlap(colliders[i].bounds, colliders[j].bounds))
                     {
                         now.Add((colliders[i], colliders[j]));
                     }
@@ -108,13 +107,14 @@ namespace UnityEngine
                 SendPair(pair, before.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
             }
 
+            // Mouse messages go to the topmost hit only: smallest z, the newest on a tie.
             Camera cam = Camera.main;
             HashSet<Collider2D> over = new HashSet<Collider2D>();
             if (cam != null)
             {
                 Vector3 point = cam.ScreenToWorldPoint(Input.mousePosition);
                 Bounds pointer = new Bounds(point, new Vector3(0, 0, 0));
-                over.UnionWith(colliders.Where(c => Overlap(c.bounds, pointer)));
+                over.UnionWith(colliders.Where(c => Overlap(c.bounds, pointer)).OrderByDescending(c => c.transform.position.z).TakeLast(1));
             }
             HashSet<Collider2D> was = hovered;
             hovered = over;

@@ -45,18 +45,6 @@ namespace UnityEngine
         /// <summary>Not in Unity: the clip name last played, for tests.</summary>
         public string playedClip { get; private set; }
 
-        public bool isPlaying { get { return playedClip != null; } }
-
-        public bool Play()
-        {
-            if (clip == null)
-            {
-                return false;
-            }
-            playedClip = clip.name;
-            return true;
-        }
-
         public bool Play(string animation)
         {
             playedClip = animation;

@@ -18,6 +18,7 @@ namespace UnityEngine
         static partial void ResetLeaf()
         {
             GUILayout.pendingClicks.Clear();
+            Random.rng = new System.Random(0);
         }
     }
 }

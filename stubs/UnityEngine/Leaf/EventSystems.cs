@@ -12,10 +12,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
-        public Vector2 delta;
-        public GameObject pointerDrag;
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 

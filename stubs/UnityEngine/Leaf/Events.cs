@@ -13,11 +13,6 @@ namespace UnityEngine.Events
     {
         internal readonly List<Delegate> calls = new List<Delegate>();
 
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
-
         protected void AddCall(Delegate call)
         {
             if (call != null)

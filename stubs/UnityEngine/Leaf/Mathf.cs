@@ -12,7 +12,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        internal static System.Random rng = new System.Random();
 
         /// <summary>Between min (inclusive) and max (exclusive); min when max &lt;= min.</summary>
         public static int Range(int min, int max)
