@@ -43,6 +43,7 @@ public static class EasterStorage
   {
     IsInitialized = false;
     Toppings.Clear();
+    RemoveFromEasterToppings.Saved = false;
   }
 
   public static void AddTopping(Topping topping)

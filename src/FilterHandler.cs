@@ -28,6 +28,11 @@ public class FilterHandler : MonoBehaviour {
         Debug.Log("FilterHandler - OnEnable - isSaved : " + isSaved);
         if (isSaved) {
             ApplyFilter(savedCategories);
+            SetAllCategoryFilters(false, isAllEnabled: false);
+            for (int i = 0; i < savedCategories.Length; ++i) {
+                AddAplliedCategory(savedCategories[i]);
+                SetCategoryFilter(savedCategories[i], isEnabled: true);
+            }
         }
 
         // With nothing saved, the view falls back to "All": it is recorded and stored, every

@@ -32,10 +32,6 @@ public class LoadEasterToppings : MonoBehaviour
     int length = toppings.Count;
     Debug.Log("toppings length : " + toppings.Count);
 
-    // With no toppings it returns early, so the colours below are not applied either.
-    if(length == 0)
-      return;
-    
     for(int i = 0; i < length; i++)
     {
       ToppingStorage topping = toppings[i];

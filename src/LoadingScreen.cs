@@ -320,7 +320,8 @@ public class LoadingScreen : MonoBehaviour
             }
 
         // counter already exceeds duration, which is at least one second without randomize, so
-        // this wait only makes up the rest of two seconds and may not run at all.
+        // this wait only makes up the rest of two seconds and may not run at all; the overlay is
+        // hidden once it is over.
         while (counter < 2)
         {
             counter += Time.deltaTime;
@@ -333,6 +334,7 @@ public class LoadingScreen : MonoBehaviour
             yield return null;
         }
 
+        HideBlackOverlay();
         _isShowingAd = false;
         HideLoadingScreen();
     }

@@ -25,6 +25,8 @@ public class OmeletteStorage
     {
         IsInitialized = false;
         Toppings.Clear();
+        fillingCount = 0;
+        RemoveFromOmelette.Saved = false;
     }
     public static void AddTopping(Topping topping)
     {

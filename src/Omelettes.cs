@@ -7,7 +7,7 @@ public class Omelettes : MonoBehaviour
 {
     public void AddToFillingCount()
     {
-        // This counter is not cleared by Reset, so it keeps growing across visits.
+        // Cleared only by Reset.
         OmeletteStorage.fillingCount++;
     }
     void Start ()

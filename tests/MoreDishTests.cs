@@ -238,6 +238,11 @@ public class MoreDishTests : GameTest
         DoneThenReset(menu);
         Assert.Empty(EasterStorage.Toppings);
         Assert.Equal(c[0], EasterStorage.EggColors[EasterStorage.Top]);
+
+        // An egg saved with no stickers still comes back painted.
+        EasterStorage.Save();
+        Load("Easter2");
+        Assert.Equal(c.Take(3), loader.eggParts.Select(i => i.color));
     }
 
     [Fact]
@@ -524,7 +529,7 @@ public class MoreDishTests : GameTest
         Assert.False(Menu<TurkeyMenu>("Menu2").tick.activeSelf);
     }
 
-    /// <summary>Each kitchen's reset clears the saved flag; some stores keep their toppings or choices.</summary>
+    /// <summary>Each kitchen's reset clears the saved flag (and the omelette's filling count); some stores keep their toppings or choices.</summary>
     [Fact]
     public void Job11_Rules_KitchenResetClearsSavedFlagAndKeepsSomeChoices()
     {
@@ -561,7 +566,8 @@ public class MoreDishTests : GameTest
             PumkinPieStorage.IsInitialized, TurkeyStorage.IsInitialized });
         Assert.Equal(new[] { 0, 0, 0, 1, 0, 1 }, new[] { OmeletteStorage.Toppings, EasterStorage.Toppings, GrilledCheeseSandwichStorage.Toppings,
             CroissantsStorage.Toppings, BonbonsStorage.Toppings, ChristmasHamStorage.Toppings }.Select(l => l.Count));
-        Assert.Equal(1, OmeletteStorage.fillingCount);
+        Assert.Equal(0, OmeletteStorage.fillingCount);
+        Assert.False(RemoveFromOmelette.Saved || RemoveFromEasterToppings.Saved);
         Assert.Equal(Color.black, EasterStorage.EggColors[EasterStorage.Top]);
         Assert.Equal(MoldType.None, BonbonsStorage.MoldTypeUsed);
         Assert.Equal("ketchup", FishSticksStorage.Sauce.name);

@@ -56,7 +56,7 @@ public class NotificationTests : GameTest
         Set(toggle, "_noToggle", no);
         UIToggle button = Add<NotificationToggleButton>(root, "Button").GetComponent<UIToggle>();
         root.SetActive(true);
-        Assert.True(yes.isOn);
+        Assert.True(yes.isOn && button.isOn);
 
         DateTime now = DateTime.Now;
         NotificationManager.PostLocalNotification(Note("now", "1"));
@@ -73,6 +73,9 @@ public class NotificationTests : GameTest
         no.isOn = true;
         Assert.Empty(Scheduled());
         Assert.Equal(0, PlayerPrefs.GetInt("Notification_Manager_Enabled", 1));
+        button.gameObject.SetActive(false);
+        button.gameObject.SetActive(true);
+        Assert.False(button.isOn);
         button.isOn = true;
         Assert.True(NotificationManager.GetEnabledState());
         toggle.enabled = false;

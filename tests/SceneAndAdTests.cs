@@ -151,7 +151,7 @@ public class SceneAndAdTests : GameTest
         Assert.InRange(gui.Progress, 40f, 60f);
         Assert.InRange(bar.fillAmount, 0.4f, 0.6f);
         EngineHost.StepSeconds(1.2f);
-        Assert.False(screen.activeSelf);
+        Assert.False(screen.activeSelf || screen.transform.GetChild(1).gameObject.activeSelf);
         Assert.Equal(100f, loader.Progress);
         Assert.DoesNotContain("ShowAd - Begin", LogSince(mark));
     }

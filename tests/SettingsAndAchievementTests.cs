@@ -145,6 +145,9 @@ public class SettingsAndAchievementTests : GameTest
 
         var reopened = FilterMenu(cats, cake, pizza);
         Assert.Equal(new[] { true, false }, Active(reopened.cards));
+        Assert.True(reopened.yes[1].isOn && reopened.no[0].isOn && reopened.no[2].isOn);
+        reopened.yes[2].isOn = true;
+        Assert.Equal(new[] { sweet, salty }, FilterStorage.GetCategories());
     }
 
     /// <summary>Nothing saved falls back to "All"; "All" off is ignored; the last category off shows all; "All" on clears the rest.</summary>
@@ -287,6 +290,14 @@ public class SettingsAndAchievementTests : GameTest
         Assert.Equal(AchievementNotification.HideName, animator.playedState);
         EngineHost.StepSeconds(0.5f);
         Assert.Equal("You've just earned the Chef Achievement!", label.text);
+
+        // The player leaves while Chef shows; the next scene's pop-up shows the later unlocks.
+        Text next = null;
+        Scene("Kitchen", r => Set(Add<AchievementNotification>(r, "Pop-up"), "nameLabel", next = Add<Text>(r, "Label")));
+        Load("Kitchen");
+        AchievementNotifier.Show("Cook", null);
+        EngineHost.Step(2);
+        Assert.Equal("You've just earned the Cook Achievement!", next.text);
     }
 
     /// <summary>The badge follows its collection's tiers: image, progress text, level-up animations; the album shows and hides.</summary>

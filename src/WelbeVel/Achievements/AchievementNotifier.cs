@@ -43,6 +43,7 @@ namespace WelbeVel.Achievements
             CleanUp();
 
             isEnabled = true;
+            isShowing = false;
 
             notificationUI = ui;
             notificationUI.OnFinishedShowing += NotificationUI_OnFinishedShowing;

@@ -18,6 +18,7 @@ namespace WelbeVel.Notifications
 
         private void OnEnable()
         {
+            _toggle.isOn = NotificationManager.GetEnabledState();
             _toggle.onValueChanged.AddListener(OnValueChanged);
         }
 
