@@ -6,20 +6,23 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// Does the engine's part for one short play: builds the Home and Pizza scenes as scene files
-/// would, then plays a pizza from the menu to the oven and back, and checks the menu's pizza card.
+/// Does the engine's part for one short play: builds the Home, Pizza and Oven scenes as scene
+/// files would, then plays a pizza from the menu to the oven and back, and checks the menu's pizza
+/// card and the cooked toppings.
 /// </summary>
 public static class Program
 {
     private static readonly Dictionary<string, Button> buttons = new Dictionary<string, Button>();
     private static MainMenuPizza card;
     private static GameObject loadingScreen;
+    private static Image cheeseCooked;
 
     public static int Main()
     {
         BuildLoadingScreen();
         EngineHost.RegisterScene("Home", BuildHome);
         EngineHost.RegisterScene("Pizza", BuildPizza);
+        EngineHost.RegisterScene("Oven", BuildOven);
 
         Say("Game starts at Home");
         Application.LoadLevel("Home");
@@ -43,7 +46,13 @@ public static class Program
         Say("Toppings on the pizza: " + Pizza.Toppings.Count);
 
         Tap("Oven");
+        EngineHost.Step(2);
+        Say("Now in " + Application.loadedLevelName);
+        Tap("Bake");
         EngineHost.StepSeconds(1.5f);
+        int cooked = Pizza.Toppings.FindAll(t => t.isCooked).Count;
+        Say("Cooked toppings: " + cooked + " of " + Pizza.Toppings.Count);
+        Say("Cheese cooked image holds mozzarella cooked: " + (cheeseCooked.sprite != null && cheeseCooked.sprite.name == "mozzarella cooked"));
         Say("Pizza cooked: " + Pizza.isCooked);
 
         Tap("Home");
@@ -53,7 +62,7 @@ public static class Program
         Say("Now in " + Application.loadedLevelName + ", loading screen showing: "
             + loadingScreen.transform.GetChild(0).gameObject.activeSelf);
 
-        bool done = ShowCard();
+        bool done = ShowCard() && Pizza.Toppings.Count > 0 && cooked == Pizza.Toppings.Count;
         Say(done ? "Play complete" : "Play NOT complete");
         return done ? 0 : 1;
     }
@@ -155,54 +164,59 @@ public static class Program
         root.SetActive(true);
     }
 
-    private static void BuildPizza()
+    /// <summary>What both pizza scenes hold: the camera, the topping prefab, the base (a trigger, so a
+    /// topping dragged off it is removed) and the toppings' container.</summary>
+    private static GameObject PizzaBase(GameObject root, out GameObject prefab, out Transform toppings)
     {
-        buttons.Clear();
-        GameObject root = Root("Pizza");
         GameObject cam = Child(root, "Main Camera");
         cam.AddComponent<Camera>();
         cam.transform.localPosition = new Vector3(0, 0, -10);
 
         // The topping prefab, kept under an inactive holder.
         GameObject holder = Child(root, "Prefabs", false);
-        GameObject prefab = Picture(holder, "Topping").gameObject;
+        prefab = Picture(holder, "Topping").gameObject;
         Image cookedTopping = Picture(prefab, "Cooked", 0f);
         prefab.AddComponent<BoxCollider2D>();
         prefab.AddComponent<Topping>()._cookedImage = cookedTopping;
 
-        // The pizza base: a trigger, so a topping dragged off it is removed.
         GameObject pizzaBase = Picture(root, "Base").gameObject;
         BoxCollider2D trigger = pizzaBase.AddComponent<BoxCollider2D>();
         trigger.isTrigger = true;
         trigger.size = new Vector2(6, 6);
-        Image baseCooked = Picture(pizzaBase, "BaseCooked", 0f);
+        toppings = Child(root, "Toppings").transform;
+        return pizzaBase;
+    }
 
-        Sauce sauce = Picture(root, "Sauce", 0f).gameObject.AddComponent<Sauce>();
-        sauce.sauce = true;
-        sauce._fadeInSpeed = 2f;
+    /// <summary>A sauce or cheese layer; the cheese has its cooked image.</summary>
+    private static Sauce Layer(GameObject root, string name, bool isSauce)
+    {
+        GameObject go = Picture(root, name, 0f).gameObject;
+        Sauce layer = go.AddComponent<Sauce>();
+        layer.sauce = isSauce;
+        layer._fadeInSpeed = 2f;
+        if (!isSauce)
+        {
+            layer._cookedImage = Picture(go, name + "Cooked", 0f);
+        }
+        return layer;
+    }
+
+    /// <summary>The kitchen: sauce, cheese and toppings are made here, then the pizza goes to the oven.</summary>
+    private static void BuildPizza()
+    {
+        buttons.Clear();
+        GameObject root = Root("Pizza");
+        PizzaBase(root, out GameObject prefab, out Transform toppings);
+        Sauce sauce = Layer(root, "Sauce", true);
         sauce.OnComplete.AddListener(() => Say("Sauce layer done"));
-        GameObject cheeseObject = Picture(root, "Cheese", 0f).gameObject;
-        Sauce cheese = cheeseObject.AddComponent<Sauce>();
-        cheese._fadeInSpeed = 2f;
-        cheese._cookedImage = Picture(cheeseObject, "CheeseCooked", 0f);
+        Sauce cheese = Layer(root, "Cheese", false);
         cheese.OnComplete.AddListener(() => Say("Cheese layer done"));
 
-        GameObject toppings = Child(root, "Toppings");
-        GameObject spawnerObject = Picture(root, "Spawner").gameObject;
-        ToppingSpawner spawner = spawnerObject.AddComponent<ToppingSpawner>();
+        ToppingSpawner spawner = Picture(root, "Spawner").gameObject.AddComponent<ToppingSpawner>();
         spawner._prefab = prefab;
-        spawner._container = toppings.transform;
+        spawner._container = toppings;
         spawner._unCooked = EngineHost.MakeSprite("pepperoni");
         spawner._cooked = EngineHost.MakeSprite("pepperoni cooked");
-
-        PizzaState state = pizzaBase.AddComponent<PizzaState>();
-        state._prefab = prefab;
-        state._container = toppings.transform;
-        state.sauce = sauce;
-        state.cheese = cheese;
-        state._cookSpeed = 1f;
-        state._cookedImage = baseCooked;
-        state.OnCooked.AddListener(() => Say("Oven: pizza done"));
 
         SwitchScene switcher = Child(root, "SceneSwitcher").AddComponent<SwitchScene>();
         AddButton(root, "Tomato sauce", () => sauce.Selection(EngineHost.MakeSprite("tomato")));
@@ -212,7 +226,28 @@ public static class Program
             cheese.SetCookedSprite(EngineHost.MakeSprite("mozzarella cooked"));
         });
         AddButton(root, "Pepperoni", spawner.AddTopping);
-        AddButton(root, "Oven", state.Cook);
+        AddButton(root, "Oven", () => switcher.LoadLevel("Oven"));
+        root.SetActive(true);
+    }
+
+    /// <summary>The oven: PizzaState rebuilds the saved pizza on its own base and bakes it.</summary>
+    private static void BuildOven()
+    {
+        buttons.Clear();
+        GameObject root = Root("Oven");
+        GameObject pizzaBase = PizzaBase(root, out GameObject prefab, out Transform toppings);
+        PizzaState state = pizzaBase.AddComponent<PizzaState>();
+        state._prefab = prefab;
+        state._container = toppings;
+        state.sauce = Layer(root, "Sauce", true);
+        state.cheese = Layer(root, "Cheese", false);
+        cheeseCooked = state.cheese._cookedImage;
+        state._cookSpeed = 1f;
+        state._cookedImage = Picture(pizzaBase, "BaseCooked", 0f);
+        state.OnCooked.AddListener(() => Say("Oven: pizza done"));
+
+        SwitchScene switcher = Child(root, "SceneSwitcher").AddComponent<SwitchScene>();
+        AddButton(root, "Bake", state.Cook);
         AddButton(root, "Home", () => switcher.LoadLevelWithLoadingScreen("Home"));
         root.SetActive(true);
     }
