@@ -40,5 +40,6 @@ public class OmeletteStorage
         RemoveFromOmelette.Saved = false;
         Debug.Log("Removed Topping" + topping);
         Toppings.Remove(topping._topping);
+        fillingCount = Toppings.Count;
     }
 }

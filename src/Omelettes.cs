@@ -7,7 +7,7 @@ public class Omelettes : MonoBehaviour
 {
     public void AddToFillingCount()
     {
-        // Cleared only by Reset.
+        // Reset clears it; removing a filling sets it to the fillings left.
         OmeletteStorage.fillingCount++;
     }
     void Start ()

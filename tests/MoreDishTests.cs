@@ -16,6 +16,16 @@ public class MoreDishTests : GameTest
         return Child(root, "Dish").transform;
     }
 
+    /// <summary>A dish whose trigger lets a topping dragged off it leave.</summary>
+    private static Transform Plate(GameObject root)
+    {
+        Transform dish = Dish(root);
+        BoxCollider2D plate = dish.gameObject.AddComponent<BoxCollider2D>();
+        plate.isTrigger = true;
+        plate.size = new Vector2(4, 4);
+        return dish;
+    }
+
     private static GameObject Prefab(GameObject root, params Type[] extra)
     {
         GameObject holder = Child(root, "Prefabs");
@@ -166,13 +176,20 @@ public class MoreDishTests : GameTest
     {
         ResetAll();
         GameObject root = Root();
-        AddToOmelette add = Adder<AddToOmelette>(root, Dish(root), typeof(RemoveFromOmelette));
+        Transform plate = Plate(root);
+        AddToOmelette add = Adder<AddToOmelette>(root, plate, typeof(RemoveFromOmelette));
         Omelettes omelette = Add<Omelettes>(root, "Omelette");
         Run(root);
         Place(add, 1, 1);
         omelette.AddToFillingCount();
         Place(add, -2, 0.5f);
         omelette.AddToFillingCount();
+        Place(add, 0, 0);
+        omelette.AddToFillingCount();
+        EngineHost.Step();
+        // The third filling is dragged off the egg; its count goes with it.
+        plate.GetChild(2).position = new Vector3(5, 5, 0);
+        EngineHost.Step();
         Place(add, 3, 0);
         omelette.Save();
 
@@ -633,10 +650,7 @@ public class MoreDishTests : GameTest
     {
         ResetAll();
         GameObject root = Root();
-        Transform dish = Dish(root);
-        BoxCollider2D plate = dish.gameObject.AddComponent<BoxCollider2D>();
-        plate.isTrigger = true;
-        plate.size = new Vector2(4, 4);
+        Transform dish = Plate(root);
         AddToOmelette omelette = Adder<AddToOmelette>(root, dish, typeof(RemoveFromOmelette));
         AddToEasterToppings egg = Adder<AddToEasterToppings>(root, dish, typeof(RemoveFromEasterToppings));
         Omelettes save = Add<Omelettes>(root, "Omelette");
