@@ -24,7 +24,7 @@ public class Dough : BaseObjective
         // Each call adds _strength to both axes; going from 1 to 1.5 at 0.05 takes 11 calls.
         _scale.x += _strength;
         _scale.y += _strength;
-        transform.localScale = _scale;
+        transform.localScale = new Vector3(_scale.x, _scale.y, transform.localScale.z);
 
         if (_scale.x > _finalScale.x)
         {

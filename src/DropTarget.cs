@@ -33,7 +33,7 @@ public class DropTarget : MonoBehaviour
 
   private void OnMouseExit()
   {
-    if(_currentDropTarget == this)
+    if(_currentDropTarget == this && OnDropTargetChanged != null)
     {
         // Clears the target for the dragged items, but only if this target was the last one
         // entered.

@@ -48,9 +48,9 @@ public class GrilledCheeseCut : MonoBehaviour {
 		// cCount starts at 1, so the first cut shows cChickSp[2]; index 1 is shown by clickKnife.
 		cCount++;
 		knife2.gameObject.SetActive (true);
-		// Guards the array bound; with 4 sprites, cuts show indexes 2 and 3, and a further cut
-		// reaches 4 and changes nothing.
-		if(cCount != cChickSp.Length)
+		// Guards the array bound; with 4 sprites, cuts show indexes 2 and 3, and further cuts
+		// change nothing.
+		if(cCount < cChickSp.Length)
 		{
 			cChick.GetComponent<Image> ().sprite = cChickSp [cCount];
 		}

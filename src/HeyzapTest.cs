@@ -151,10 +151,10 @@ public class HeyzapTest : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only the button listeners are removed here; the ad event subscriptions from Start stay
-    /// attached.
+    /// Only the button listeners are removed here, at destroy, so they still work after the object is
+    /// turned off and on again; the ad event subscriptions from Start stay attached.
     /// </summary>
-    private void OnDisable()
+    private void OnDestroy()
     {
         if (_showInterstitialButton != null)
         {

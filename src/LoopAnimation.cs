@@ -14,6 +14,8 @@ public class LoopAnimation : LoadingAnimation {
 
     private bool _isRunning;
 
+    private IEnumerator _animation;
+
     protected override void OnEnable() {
         base.OnEnable();
         StartAnimation();; 
@@ -29,7 +31,7 @@ public class LoopAnimation : LoadingAnimation {
         if(!_isRunning) {
             // _isRunning stops a second coroutine from starting when OnComplete restarts the
             // cycle.
-            StartCoroutine(Animate());
+            StartCoroutine(_animation = Animate());
         }
     }
 
@@ -39,7 +41,7 @@ public class LoopAnimation : LoadingAnimation {
     protected virtual void StopAnimation() {
         _isAnimating = false;
         _isRunning = false;
-        StopCoroutine(Animate());
+        StopCoroutine(_animation);
     }
 
     protected virtual void OnComplete() {

@@ -34,9 +34,7 @@ public class Milkshake : MonoBehaviour
             straw.sprite = SavedMilkshake._straw;
             straw.SetNativeSize();
 
-            // storage.storage is used here before the null check below, so it must not be null at
-            // this point.
-            Debug.Log("Loading now: " + storage.storage.items.Count);
+            Debug.Log("Loading now: " + (storage.storage != null ? storage.storage.items.Count : 0));
 
             //Load the stuff
             if (storage.storage != null)

@@ -23,6 +23,7 @@ public class MoveToObjective : BaseObjective
 
 		while (distance > _accuracy) {
 			transform.position = Vector3.Lerp (transform.position, targetPosition.position, Time.deltaTime * _speed);
+			target = targetPosition.position;
 			distance = Mathf.Sqrt (Mathf.Pow (target.x - transform.position.x, 2) + Mathf.Pow (target.y - transform.position.y, 2));
 
 			yield return new WaitForEndOfFrame ();

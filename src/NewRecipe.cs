@@ -47,6 +47,10 @@ public class NewRecipe : MonoBehaviour
         {
             SetState(true);
         }
+        else
+        {
+            SetState(false);
+        }
     }
 
     private void SetState(bool state)

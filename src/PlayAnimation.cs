@@ -11,8 +11,11 @@ public class PlayAnimation : WaitObjective
 
   public void Play()
   {
-    // Always reads the Animator from this object, so any Inspector value is overwritten.
-    _animator = GetComponent<Animator>();
+    // Reads the Animator from this object only when none is assigned in the Inspector.
+    if(_animator == null)
+    {
+      _animator = GetComponent<Animator>();
+    }
 
     _animator.Play(_stateName);
 

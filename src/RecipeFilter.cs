@@ -13,7 +13,7 @@ public class RecipeFilter : MonoBehaviour {
     /// array, or a missing recipeStat, shows it unconditionally.
     /// </summary>
     public void ApplyFilter(CategoryStat[] categories) {
-        Debug.Log("RecipeFilter - ApplyFilter (multi) - category : " + categories.Length);
+        Debug.Log("RecipeFilter - ApplyFilter (multi) - category : " + (categories != null ? categories.Length : 0));
         if ((this.recipeStat == null) || (categories == null) || (categories.Length <= 0)) {
             Show();
             return;

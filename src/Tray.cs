@@ -16,8 +16,8 @@ public class Tray : MonoBehaviour
     void Start ()
     {
         // The animation state names are chosen here, so a Show called before Start plays the
-        // left-side animations.
-        _visable = _showOnStart;
+        // left-side animations until Start shows the tray again with the right-side ones.
+        _visable = _visable || _showOnStart;
         _anim = GetComponent<Animator>();
 
         if(_right)
@@ -26,7 +26,7 @@ public class Tray : MonoBehaviour
             _out = "out2";
         }
 
-        if (!_showOnStart)
+        if (!_visable)
         {
             gameObject.SetActive(false);
         }
@@ -39,6 +39,7 @@ public class Tray : MonoBehaviour
     public void Show()
     {
 
+        _visable = true;
         gameObject.SetActive(true);
 
         // Show can run before Start, so the Animator is fetched here if it is missing.

@@ -68,6 +68,9 @@ public class CommonLibraryTests : GameTest
         Assert.Throws<KeyNotFoundException>(() => factory.Get("PushService"));
         Assert.Throws<ArgumentNullException>(() => factory.Get(null));
         Assert.Throws<KeyNotFoundException>(() => new RemoteNotificationFactory().GetNotificationService("PushService"));
+        LocalNotificationFactory onlyNull = new LocalNotificationFactory();
+        onlyNull.Types.Remove("voxelbusterslocalnotification");
+        Assert.IsType<NullLocalNotificationService>(onlyNull.GetNotificationService());
     }
 
     /// <summary>The context menu's Check sets Top and Bottom and logs which directions are set.</summary>

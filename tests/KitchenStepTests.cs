@@ -49,7 +49,8 @@ public class KitchenStepTests : GameTest
         pour._particleSystem.duration = 1;
         pour.gameObject.SetActive(false);
         var whisk = Add<PlayAnimation>(root, "Whisk");
-        whisk.gameObject.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController
+        whisk._animator = Add<Animator>(root, "Mixer");
+        whisk._animator.runtimeAnimatorController = new RuntimeAnimatorController
         {
             animationClips = new[] { new AnimationClip { name = "pour1", length = 0.5f } }
         };
@@ -72,6 +73,8 @@ public class KitchenStepTests : GameTest
         Assert.True(steps._objectives[1].gameObject.activeSelf && !steps._objectives[0].gameObject.activeSelf);
         steps.NextTarget();
         lid.SetActive(false);
+        EngineHost.Step();
+        bowl.position = new Vector3(3, 1, 5);
         EngineHost.StepSeconds(0.6f);
         Assert.True(click.IsComplete && wait.IsComplete && move.IsComplete && state.IsComplete && steps.IsComplete && shake.IsComplete);
         Assert.False(pour.IsComplete || whisk.IsComplete);
@@ -79,7 +82,7 @@ public class KitchenStepTests : GameTest
         EngineHost.StepSeconds(0.4f);
         Assert.Equal(1, done);
         Assert.True(pour.gameObject.activeSelf && pour._particleSystem.isPlaying);
-        Assert.Equal("pour1", whisk.GetComponent<Animator>().playedState);
+        Assert.Equal("pour1", whisk._animator.playedState);
         Assert.Equal("shake", shake.Animation.playedClip);
         Assert.True(((Vector2)(bowl.position - move.transform.position)).magnitude <= move._accuracy);
     }
@@ -376,6 +379,10 @@ public class KitchenStepTests : GameTest
         var tray = Add<Tray>(root, "Tray");
         tray._right = true;
         Animator trayAnim = tray.gameObject.AddComponent<Animator>();
+        var shelf = Add<Tray>(root, "Shelf");
+        shelf._right = true;
+        Animator shelfAnim = shelf.gameObject.AddComponent<Animator>();
+        shelf.gameObject.SetActive(false);
         var egg = Add<AutoPlayAnim>(root, "Egg");
         egg.anim = egg.gameObject.AddComponent<Animator>();
         var door = Add<AnimationBoolControl>(root, "Door");
@@ -392,6 +399,7 @@ public class KitchenStepTests : GameTest
 
         fade.FadeOut();
         tray.Show();
+        shelf.Show();
         door.ChangeKey("open");
         door.ChangeBool(true);
         EngineHost.StepSeconds(1.5f);
@@ -401,6 +409,8 @@ public class KitchenStepTests : GameTest
         Assert.True(curtain.color.a < 0.02f);
         Assert.True(tray.gameObject.activeSelf);
         Assert.Equal("in2", trayAnim.playedState);
+        Assert.True(shelf.gameObject.activeSelf);
+        Assert.Equal("in2", shelfAnim.playedState);
         tray.Hide();
         Assert.Equal("out2", trayAnim.playedState);
         Assert.True(door.anim.GetBool("open"));

@@ -407,6 +407,7 @@ public class MoreDishTests : GameTest
         EngineHost.Step();
         Assert.True(dough.IsComplete && toppingStep.activeSelf);
         Assert.Equal(1.25f, dough.transform.localScale.x, 4);
+        Assert.Equal(1f, dough.transform.localScale.z);
         pin.OnEndDrag(drag);
         Assert.True(pin.transform.localPosition == new Vector3(4, -3, 0));
 

@@ -327,6 +327,11 @@ public class SceneAndAdTests : GameTest
             "Show Failed RewardedVideoAd with ad tag : default"
         };
         Assert.Equal(expected.Skip(3), content.Cast<Transform>().Select(t => t.GetComponent<Text>().text));
+
+        test.gameObject.SetActive(false);
+        test.gameObject.SetActive(true);
+        buttons["_isInterstitialAvailableButton"].onClick.Invoke();
+        Assert.Equal("IsInterstitialAvailable : False", content.Cast<Transform>().Last().GetComponent<Text>().text);
     }
 
     /// <summary>HeyzapDebugger logs only the ad kinds whose DebugMode bits are set, and nothing while Off or disabled.</summary>

@@ -172,6 +172,8 @@ public class SettingsAndAchievementTests : GameTest
 
         yes[2].isOn = true;
         Assert.Equal(new[] { false, true }, Active(cards));
+        cards[0].GetComponent<RecipeFilter>().ApplyFilter((CategoryStat[])null);
+        Assert.True(cards[0].activeSelf);
         yes[0].isOn = true;
         Assert.Equal(new[] { all }, FilterStorage.GetCategories());
         Assert.True(no[2].isOn);
@@ -226,8 +228,12 @@ public class SettingsAndAchievementTests : GameTest
         Setup(new[] { pizza }, new AchievementCollection[0]);
         Assert.True(loaded);
         Assert.Equal(2, AchievementsManager.GetAchievement("pizza").CurrentStep);
+        Setup(new[] { pizza }, new AchievementCollection[0]);
+        int unlocks = 0;
+        AchievementsManager.OnAchievementUnlockedEvent += _ => unlocks++;
         AchievementsManager.IncrementAchievement("pizza");
         Assert.True(pizza.IsUnlocked);
+        Assert.Equal(1, unlocks);
     }
 
     /// <summary>Past its steps an achievement keeps counting once and unlocks once; tiers all get the amount; duplicate and unknown keys.</summary>

@@ -182,12 +182,14 @@ namespace WelbeVel.Achievements
                 for (int i = 0; i < achievements.Length; i++)
                 {
                     Achievement achievement = achievements[i];
+                    achievement.OnValueChangedEvent -= AchievementValueChanged;
                     achievement.OnValueChangedEvent += AchievementValueChanged;
+                    achievement.OnUnlockedEvent -= AchievementUnlocked;
                     achievement.OnUnlockedEvent += AchievementUnlocked;
 
-                    // Dictionary.Add throws on a duplicate id, which stops the rest of Init,
-                    // including Load.
-                    achievementList.Add(achievement.Id, achievement);
+                    // A second Init, from the setup's scene loaded again, replaces the entry and
+                    // keeps one subscription, so Load still runs.
+                    achievementList[achievement.Id] = achievement;
                 }
             }
 
@@ -196,7 +198,7 @@ namespace WelbeVel.Achievements
                 for(int i = 0; i < achievementCollections.Length; i++)
                 {
                     AchievementCollection collection = achievementCollections[i];
-                    collectionList.Add(collection.Id, collection);
+                    collectionList[collection.Id] = collection;
                 }
             }
 
@@ -363,10 +365,10 @@ namespace WelbeVel.Achievements
                     foreach (StatData data in read.Datas)
                     {
                         Debug.Log(string.Format("Key : {0} - Value : {1}", data.Key, data.Current));
-                        // A key that is not registered gives back nullAchievement, so the
-                        // placeholder receives that value.
+                        // A key that is not registered gives back nullAchievement, which is left as
+                        // it is.
                         Achievement achievement = GetAchievement(data.Key);
-                        if (achievement != null)
+                        if (achievement != null && achievement != nullAchievement)
                         {
                             achievement.SetValue(data.Current);
                         }
@@ -497,9 +499,9 @@ namespace WelbeVel.Achievements
 
             achievements = null;
 
-            // Sized one smaller, assuming exactly one null asset is among the results. If none is
-            // found, the last slot overflows.
-            achievements = new Achievement[result.Length-1];
+            // Sized for every result, then cut to those kept, as the null asset may or may not be
+            // among them.
+            achievements = new Achievement[result.Length];
 
             int index = 0;
 
@@ -511,6 +513,7 @@ namespace WelbeVel.Achievements
                     index++;
                 }
             }
+            Array.Resize(ref achievements, index);
         }
 
         [ContextMenu("Find All Collections")]
@@ -520,7 +523,7 @@ namespace WelbeVel.Achievements
 
             collections = null;
 
-            collections = new AchievementCollection[result.Length-1];
+            collections = new AchievementCollection[result.Length];
 
             int index = 0;
             foreach(AchievementCollection obj in result)
@@ -531,6 +534,7 @@ namespace WelbeVel.Achievements
                     index++;
                 }
             }
+            Array.Resize(ref collections, index);
         }
         #endregion
     }

@@ -33,8 +33,13 @@ namespace WelbeVel.Common.Impl
 			
 			for (int i=0;i<assemlies.Length;i++){
 				// GetTypes throws ReflectionTypeLoadException if an assembly has types that cannot
-				// be loaded.
-				Type[] typesInThisAssembly=assemlies[i].GetTypes();
+				// be loaded; the types that did load are still used.
+				Type[] typesInThisAssembly;
+				try {
+					typesInThisAssembly=assemlies[i].GetTypes();
+				} catch (ReflectionTypeLoadException e) {
+					typesInThisAssembly=Array.FindAll(e.Types, t => t!=null);
+				}
 				GetTypes (typesInThisAssembly);
 			}
 		}

@@ -31,12 +31,12 @@ namespace WelbeVel.Notifications.Api
 		{
 			T service =default (T);
 			int count=_types.Count;
-			// With one or no registered types, the default (null) is returned.
-			if (count>1){
+			// With no registered types, the default (null) is returned.
+			if (count>0){
 				foreach (KeyValuePair<string,Type> pair in _types){
-					// Types whose names start with "null" are skipped, and the last other type
-					// enumerated wins.
-					if (!pair.Key.StartsWith("null")){
+					// Types whose names start with "null" serve only until another type is found,
+					// and the last other type enumerated wins.
+					if (!pair.Key.StartsWith("null") || service==null){
 						service=Get(pair.Key);
 					}
 				}	  
