@@ -42,13 +42,13 @@ public class Cake : MonoBehaviour
         {
             foreach (ItemStorage item in storage.storage.items)
             {
-                var itemPrefab = Instantiate(_prefab);
-                itemPrefab.transform.SetParent(_container, false);
-                itemPrefab.transform.localPosition = item.Position;
+                var itemObject = Instantiate(_prefab);
+                itemObject.transform.SetParent(_container, false);
+                itemObject.transform.localPosition = item.Position;
                 // Z scale is 0 through the two-argument Vector3 constructor.
-                itemPrefab.transform.localScale = new Vector3(item.Scale, item.Scale);
+                itemObject.transform.localScale = new Vector3(item.Scale, item.Scale);
 
-                Image image = itemPrefab.GetComponent<Image>();
+                Image image = itemObject.GetComponent<Image>();
                 image.sprite = item.Image;
                 image.SetNativeSize();
             }
@@ -58,12 +58,12 @@ public class Cake : MonoBehaviour
         {
             foreach (ItemStorage item in candleStorage.storage.items)
             {
-                var itemPrefab = Instantiate(_candlePrefab);
-                itemPrefab.transform.SetParent(_candleContainer, false);
-                itemPrefab.transform.localPosition = item.Position;
-                itemPrefab.transform.localScale = new Vector3(item.Scale, item.Scale);
+                var candleObject = Instantiate(_candlePrefab);
+                candleObject.transform.SetParent(_candleContainer, false);
+                candleObject.transform.localPosition = item.Position;
+                candleObject.transform.localScale = new Vector3(item.Scale, item.Scale);
 
-                Image image = itemPrefab.GetComponent<Image>();
+                Image image = candleObject.GetComponent<Image>();
                 image.sprite = item.Image;
                 image.SetNativeSize();
             }

@@ -6,19 +6,19 @@ public class CompleteReaction : Reaction
   [SerializeField] private GrilledCheeseCut _cut;
   [SerializeField] private UnityEvent _onComplete;
 
-  private bool _objToCheck;
+  private bool _isCutDone;
   /// <summary>
   /// Checks the flag every frame and clears it, so each set of done fires the event once.
   /// </summary>
   private void Update()
   {
-    _objToCheck = _cut.done;
-    if(_objToCheck == true)
+    _isCutDone = _cut.done;
+    if(_isCutDone == true)
     {
       _onComplete.Invoke();
     }
 
-    _objToCheck = false;
+    _isCutDone = false;
     _cut.done = false;
   }
 }

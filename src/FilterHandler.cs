@@ -106,12 +106,12 @@ public class FilterHandler : MonoBehaviour {
         if ((this.categoryFilters == null) || (this.categoryFilters.Length <= 0)) return;
         for (int i = 0; i < this.categoryFilters.Length; ++i) {
             CategoryFilter categoryFilter = this.categoryFilters[i];
-            bool isCategory = categoryFilter.IsCategory(this.allCategory);
-            if (isCategory) {
+            bool isAll = categoryFilter.IsCategory(this.allCategory);
+            if (isAll) {
                 SetCategoryFilter(categoryFilter, isAllEnabled);
             }
 
-            if (!isCategory) {
+            if (!isAll) {
                 SetCategoryFilter(categoryFilter, isEnabled);
             }
         }

@@ -78,14 +78,14 @@ public class HeyzapHandler : MonoBehaviour {
 
         // Option flags for Start; bit 64 is added only when _targetForChildren is set, otherwise 0
         // is passed.
-        int x = 0;
+        int options = 0;
 
         if(_targetForChildren) {
-            x = x | 64;
+            options = options | 64;
         }
 
         // PublisherID must be replaced with a real id before ads can load.
-        HeyzapAds.Start(PublisherID, x);
+        HeyzapAds.Start(PublisherID, options);
 
         if(_showMediationTestSuite) {
             HeyzapAds.ShowMediationTestSuite();
@@ -148,14 +148,14 @@ public class HeyzapHandler : MonoBehaviour {
     /// The interstitial options use the HZIncentivizedShowOptions type, with only the tag set.
     /// </summary>
     public void ShowInterstitialAd(string tag) {
-        HZIncentivizedShowOptions hzCallbackOptions = null;
+        HZIncentivizedShowOptions showOptions = null;
         // A null tag throws; use the overload without a tag for the default placement.
         if(tag == null) {
             throw new ArgumentNullException("tag");
         }
-        hzCallbackOptions = new HZIncentivizedShowOptions();
-        hzCallbackOptions.Tag = tag;
-        HZInterstitialAd.ShowWithOptions(hzCallbackOptions);
+        showOptions = new HZIncentivizedShowOptions();
+        showOptions.Tag = tag;
+        HZInterstitialAd.ShowWithOptions(showOptions);
     }
 
     public bool IsInterstitialAvailable() {
@@ -217,15 +217,15 @@ public class HeyzapHandler : MonoBehaviour {
     }
 
     public void ShowRewardedVideoAds(string tag) {
-        HZIncentivizedShowOptions hzCallbackOptions = null;
+        HZIncentivizedShowOptions showOptions = null;
         if(tag == null) {
             throw new ArgumentNullException("tag");
         }
-        hzCallbackOptions = new HZIncentivizedShowOptions();
-        hzCallbackOptions.Tag = tag;
+        showOptions = new HZIncentivizedShowOptions();
+        showOptions.Tag = tag;
         // Same as above: an unavailable tagged ad is skipped without error.
         if(HZIncentivizedAd.IsAvailable(tag)) {
-            HZIncentivizedAd.ShowWithOptions(hzCallbackOptions);
+            HZIncentivizedAd.ShowWithOptions(showOptions);
         }
     }
 

@@ -42,16 +42,16 @@ public class LoadGrilledCheeseSandwich : MonoBehaviour
     	        continue;
     	    }
 
-    	    var hotdogTopping = Instantiate(_prefab);
-    	    hotdogTopping.transform.SetParent(_container,false);
-    	    var component = hotdogTopping.GetComponent<Topping>();
+    	    var toppingGO = Instantiate(_prefab);
+    	    toppingGO.transform.SetParent(_container,false);
+    	    var toppingScript = toppingGO.GetComponent<Topping>();
 
-            component.Initialization(topping);
+            toppingScript.Initialization(topping);
     	    // The position comes from the restored topping data, so it is set after
     	    // Initialization.
-    	    hotdogTopping.transform.localPosition = component.GetPosition();
+    	    toppingGO.transform.localPosition = toppingScript.GetPosition();
 
-    	    _toppings.Add(component);
+    	    _toppings.Add(toppingScript);
     	}
 
         // The second slice is optional and is only shown once at least one topping is loaded.

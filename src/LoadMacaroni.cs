@@ -27,13 +27,13 @@ public class LoadMacaroni : MonoBehaviour {
         foreach (ToppingStorage topping in Macaroni.Toppings)
         {
             Debug.Log("Topping adding - " + topping);
-            var pasta = Instantiate(_prefab);
-            pasta.transform.SetParent(_container, false);
-            var comp = pasta.GetComponent<Topping>();
-            comp.Initialization(topping);
-            pasta.transform.localPosition = comp.GetPosition();
+            var toppingGO = Instantiate(_prefab);
+            toppingGO.transform.SetParent(_container, false);
+            var toppingScript = toppingGO.GetComponent<Topping>();
+            toppingScript.Initialization(topping);
+            toppingGO.transform.localPosition = toppingScript.GetPosition();
 
-            _toppingList.Add(comp);
+            _toppingList.Add(toppingScript);
         }
     }
 }

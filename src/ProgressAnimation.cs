@@ -16,7 +16,7 @@ public class ProgressAnimation : LoadingAnimation {
     }
 
     IEnumerator Animate() {
-        float counter = 0f;
+        float progress = 0f;
         // Falls back to the singleton when Init was not called; if there is none, the fill stays
         // at 0.
         if(_loadingScreen == null) {
@@ -24,10 +24,10 @@ public class ProgressAnimation : LoadingAnimation {
         }
         while(_isAnimating) {
             if(_loadingScreen != null) {
-                counter = _loadingScreen.Progress;
+                progress = _loadingScreen.Progress;
             }
             if(Image != null) {
-                Image.fillAmount = counter / 100f;
+                Image.fillAmount = progress / 100f;
             }
             yield return null;
         }
