@@ -33,9 +33,8 @@ public class AchievementsTracker : MonoBehaviour
 
         if(achievement != null)
         {
-            string name = achievement.Name;
             // The achievement name is sent as the label, with a value of 1.
-            GoogleAnalyticsV4.instance.LogEvent(AnalyticsCategory, AnalyticsAction, name, 1);
+            GoogleAnalyticsV4.instance.LogEvent(AnalyticsCategory, AnalyticsAction, achievement.Name, 1);
         }
     }
     #endregion

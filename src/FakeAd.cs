@@ -25,8 +25,7 @@ public class FakeAd : MonoBehaviour, IAdHandler {
     /// On an error the callback runs at once and AdCanvas is never shown.
     /// </summary>
     public void Show(Action<string> onAdCompleted) {
-        bool hasError = AdHasError();
-        if(hasError) {
+        if(AdHasError()) {
             if(onAdCompleted != null) {
                 onAdCompleted(ErrorMessage);
             }

@@ -41,14 +41,14 @@ public class NewFadeReaction:Reaction
 	private void Show (float time)
 	{
 		if (_targetImage != null) {
-			_targetImage.CrossFadeAlpha (1f, time, true);
+			_targetImage.CrossFadeAlpha (One, time, true);
 		}
 	}
 
 	private void Hide (float time)
 	{
 		if (_targetImage != null) {
-			_targetImage.CrossFadeAlpha (0f, time, true);
+			_targetImage.CrossFadeAlpha (Zero, time, true);
 		}
 	}
 }

@@ -54,23 +54,15 @@ public class SceneLoader : ISceneLoader
     /// </summary>
     public AsyncOperation LoadSceneAsync(string name, LoadMode loadMode)
     {
-        AsyncOperation async = null;
-
-        async = loadMode == LoadMode.Single
+        return loadMode == LoadMode.Single
                     ? Application.LoadLevelAsync(name)
                     : Application.LoadLevelAdditiveAsync(name);
-
-        return async;
     }
 
     public AsyncOperation LoadSceneAsync(int index, LoadMode loadMode)
     {
-        AsyncOperation async = null;
-
-        async = loadMode == LoadMode.Single
+        return loadMode == LoadMode.Single
                     ? Application.LoadLevelAsync(index)
                     : Application.LoadLevelAdditiveAsync(index);
-
-        return async;
     }
 }
