@@ -394,14 +394,14 @@ namespace WelbeVel.Achievements
             description.text = string.Format("Well done!");
         }
 
-        private void SetDescriptionText(int current, string name, string title)
+        private void SetDescriptionText(int upcoming, string name, string title)
         {
             if (description == null)
             {
                 return;
             }
 
-            description.text = string.Format("Complete {0} more {1} dish to become a {2}", current, name, title);
+            description.text = string.Format("Complete {0} more {1} dish to become a {2}", upcoming, name, title);
         }
         #endregion
 

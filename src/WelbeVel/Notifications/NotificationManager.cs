@@ -158,9 +158,9 @@ namespace WelbeVel.Notifications
 			Debug.Log("OnRemoteNotificationReceivedEvent - Notification : " + notification.Title + " " + notification.Text);
         }
 
-        private static void OnRemoteFinishedRegister(string arg1, string arg2)
+        private static void OnRemoteFinishedRegister(string deviceToken, string error)
         {
-			Debug.Log("OnRemoteNotificationReceivedEvent - devicetoken : " + arg1 + " || error : " + arg2);
+			Debug.Log("OnRemoteNotificationReceivedEvent - devicetoken : " + deviceToken + " || error : " + error);
         }
 
         private static void OnLocalNotificationReceivedEvent(Notification notification)

@@ -46,12 +46,7 @@ namespace WelbeVel.Notifications.Api
 
 		public T GetNotificationService (string description)
 		{
-			T service=default (T);	
-			T created=Get (description);
-			if (created!=null){
-				service=created;
-			}
-			return service;
+			return Get (description);
 		}
 	}
 
