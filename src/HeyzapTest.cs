@@ -206,10 +206,10 @@ public class HeyzapTest : MonoBehaviour {
         // list scrolls rather than grows.
         if (_available.Count >= _limit)
         {
-            var deinstance = _available.Dequeue();
-            deinstance.SetActive(false);
-            deinstance.transform.SetParent(transform);
-            _pool.Enqueue(deinstance);
+            var oldestLabel = _available.Dequeue();
+            oldestLabel.SetActive(false);
+            oldestLabel.transform.SetParent(transform);
+            _pool.Enqueue(oldestLabel);
         }
         if (instance != null)
         {
