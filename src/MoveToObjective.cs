@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Each frame closes a fixed fraction of the remaining gap. At 60 fps with _speed 2 that is about
-/// 3.3%, so motion slows near the targetPosition.
+/// 3.3%, so motion slows near the target.
 /// </summary>
 public class MoveToObjective : BaseObjective
 {
